@@ -900,7 +900,7 @@ namespace SampleFreq
 		#region Get Research Sample System Help
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
-			string help_file=init_Path+"\\SampleFreqHelp.pdf";
+			string help_file=System.IO.Path.Combine(init_Path, "SampleFreqHelp.pdf");
 			/* Start the PDF help file*/
 			System.Diagnostics.Process.Start(help_file);
 			return;

@@ -654,7 +654,7 @@ namespace SampleFreq
        bool ok = false;
        int R, G, B;
        int SNAPZtmp = 0;
-       string iniFile = init_Path + "\\SampleFreq.ini";
+       string iniFile = System.IO.Path.Combine(init_Path, "SampleFreq.ini");
 
        ACTIVECOLOR = Color.Red;
        string Color1, Color2, inData = "", cData = "";
@@ -737,9 +737,17 @@ namespace SampleFreq
         }
     }
 
+    private void resetmnus()
+    {
+        mnuRed.Checked = false;
+        mnuBlue.Checked = false;
+        mnuBrightGreen.Checked = false;
+        mnuTeal.Checked = false;
+    }
+
     private void Save_INI()
     {
-        string iniFile = init_Path + "\\SampleFreq.ini";
+        string iniFile = System.IO.Path.Combine(init_Path, "SampleFreq.ini");
       
         System.IO.StreamWriter fout;
        

@@ -352,5 +352,30 @@ namespace SampleFreq
 		/// </summary>
 		public MData[] Meas =new MData[maxMeas];
 		public int labelSet;
+
+		public int ZOOM = 1;
+		public double scale;
+		public double pscale;
+		public double nextscale;
+		public bool is_zoomed;
+		public bool btnNextRunning;
+		public bool KEY_is_STR;
+		public int ROTATE;
+		/// <summary>
+		/// Lines of the 10x10 grid drawn over the image.
+		/// </summary>
+		public int N = 10;
+		public static int SNAPVALUE = 8;
+		public int ZDIFF;
+		public double GSD;
+		/// <summary>
+		/// Label texts, index 1 to NoLabels; patchStat holds the answer of label i+1 at index i.
+		/// </summary>
+		public string[] btn = new string[NoLabels + 1];
+		public pstat[] patchStat = new pstat[NoLabels];
+		public static double DIST;
+		public static string LOADTHISFILE = "";
+		public static bool IGNORE;
+		public static bool error;
 	}
 }

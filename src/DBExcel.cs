@@ -30,9 +30,9 @@ namespace SampleFreq
 
         /// <summary>
         /// Runs a query and retries on any exception. Open must have been called first, since the
-        /// command uses con.
+        /// command uses con. Values, if any, fill the ? placeholders of sql in order.
         /// </summary>
-        public OleDbDataReader GetRec(string sql)
+        public OleDbDataReader GetRec(string sql, params object[] values)
         {
             trys = 0;
             String error;
@@ -45,6 +45,8 @@ namespace SampleFreq
                     {
                         trys += 1;
                         cmd = new OleDbCommand(sql, con);
+                        foreach (object v in values)
+                            cmd.Parameters.AddWithValue("?", v);
 
                         this.dtr = cmd.ExecuteReader();
                         break;
@@ -97,7 +99,7 @@ namespace SampleFreq
             // once.
             DBOpen = false;
         }
-        public void UpDate(string sql)
+        public void UpDate(string sql, params object[] values)
         {
             trys = 0;
             OleDbCommand cmd;
@@ -110,6 +112,8 @@ namespace SampleFreq
                     {
                         trys += 1;
                         cmd = new OleDbCommand(sql, this.con);
+                        foreach (object v in values)
+                            cmd.Parameters.AddWithValue("?", v);
 
                         cmd.ExecuteNonQuery();
                         break;

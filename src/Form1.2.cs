@@ -777,8 +777,8 @@ namespace SampleFreq
 					}
 				}
 				// Image paths in the sheet are relative to the spreadsheet's folder.
-				string path=ExcelName.Substring(0, ExcelName.LastIndexOf("\\"));
-				ImageName=path+"\\"+ImageName;
+				string path=System.IO.Path.GetDirectoryName(ExcelName);
+				ImageName=System.IO.Path.Combine(path, ImageName);
 				if(!nxt)
 				{
 					if(!rbDBase.Checked)

@@ -1325,6 +1325,7 @@ namespace SampleFreq
 			// Form1
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
+			this.AutoScroll = true;
 			this.ClientSize = new System.Drawing.Size(1232, 940);
 			this.Controls.Add(this.pbox2);
 			this.Controls.Add(this.pbox);

@@ -41,9 +41,13 @@ namespace SampleFreq.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>The texts a form shows: its controls', and the message of a message box.</summary>
 		public static string TextOf(Control c)
 		{
 			string s = c.Text;
+			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+				if (f.FieldType == typeof(string) && f.DeclaringType.Name.Contains("MessageBox"))
+					s += "\n" + f.GetValue(c);
 			foreach (Control child in c.Controls)
 				s += "\n" + TextOf(child);
 			return s;

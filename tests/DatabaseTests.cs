@@ -1,0 +1,108 @@
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace SampleFreq.Tests
+{
+	public class DatabaseTests
+	{
+		static readonly string[] Labels = { "Grass", "Shrub", "Bare soil" };
+
+		static Ui Loaded(string file)
+		{
+			Ui ui = new Ui();
+			ui.Set("ExcelName", file);
+			ui.Form.doLoadDB(file);
+			return ui;
+		}
+
+		[Fact]
+		public void LoadDatabaseShowsTheFirstImageItsLabelsAndFrames()
+		{
+			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1", "4" });
+			using (Ui ui = Loaded(file))
+			{
+				Assert.Equal(state.IMAGE_LOADED, Form1.STATE);
+				Assert.Equal("1", ui.Get<TextBox>("lblKEY").Text);
+				Assert.EndsWith("img1.png", ui.Get<Label>("lblImage").Text);
+				Assert.NotNull(ui.Get<PictureBox>("pbox").Image);
+				Assert.Equal("Shrub", ui.Get<Label>("label2").Text);
+				Assert.True(ui.Get<Panel>("panel3").Visible);
+				Assert.False(ui.Get<Panel>("panel4").Visible);
+				Assert.Equal(2, Form1.NOFRAMES);
+				Assert.Equal(new double[] { 4, 1 }, Form1.FRAMES);
+			}
+		}
+
+		[Fact]
+		public void KeysThatSkipANumberAreRefused()
+		{
+			string file = Workbook.Write(new double[] { 1, 2, 4 }, Labels, new[] { "1" });
+			using (Ui ui = Loaded(file))
+			{
+				Assert.Contains(ui.Said, s => s.Contains("Bad KEY sequence starting at KEY = 2"));
+				Assert.Equal(state.IDLE, Form1.STATE);
+			}
+		}
+
+		[Fact]
+		public void NextImageStepsThroughTheKeysUntilTheyAreExhausted()
+		{
+			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
+			using (Ui ui = Loaded(file))
+			{
+				ui.Get<MenuItem>("preLoadOFF").PerformClick();
+				ui.Answer = f => Ui.Click(f, "OK") || Ui.Click(f, "No");
+				ui.Get<Button>("btnNext").PerformClick();
+				Assert.Equal("2", ui.Get<TextBox>("lblKEY").Text);
+				Assert.EndsWith("img2.png", ui.Get<Label>("lblImage").Text);
+				ui.Call("btnNextImage");
+				Assert.Contains(ui.Said, s => s.Contains("You have exhausted all the images"));
+				Assert.Equal(state.NO_IMAGE, Form1.STATE);
+			}
+		}
+
+		[Fact]
+		public void NextImageTakesThePreloadedImage()
+		{
+			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
+			using (Ui ui = Loaded(file))
+			{
+				for (int i = 0; i < 100 && Form1.lstate != load_state.LOADED; i++)
+					Thread.Sleep(50);
+				Assert.Equal(load_state.LOADED, Form1.lstate);
+				Assert.Equal(2, Form1.NEXT_KEY);
+				ui.Call("btnNextImage");
+				Assert.Equal(2, Form1.KEY);
+				Assert.Equal("2", ui.Get<TextBox>("lblKEY").Text);
+			}
+		}
+
+		[Fact]
+		public void GoToKeyShowsThatKeyAndSaysWhenItIsMissing()
+		{
+			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
+			using (Ui ui = Loaded(file))
+			{
+				string key = "3";
+				ui.Answer = f =>
+				{
+					if (f is GetKey)
+						f.Controls.Find("txtKey", false)[0].Text = key;
+					return Ui.Click(f, "OK");
+				};
+				ui.Call("menuItem5_Click", null, null);
+				Assert.Equal(3, Form1.KEY);
+				Assert.EndsWith("img3.png", ui.Get<Label>("lblImage").Text);
+				key = "9";
+				ui.Call("menuItem5_Click", null, null);
+				Assert.Contains(ui.Said, s => s.Contains("This KEY was not found!"));
+				key = "x";
+				ui.Said.Clear();
+				ui.Call("menuItem5_Click", null, null);
+				Assert.True(Form1.KEY < 0);
+				Assert.Single(ui.Said);
+			}
+		}
+	}
+}

@@ -11,9 +11,10 @@ namespace SampleFreq
     private void loadDef()
     {
        for (int I = 0; I < NoLabels; I++){
+            patchStat[I] = pstat.NO;
+            if (I >= patch.Length) continue;
             patchNo[I].Visible = false;
             patchYes[I].Visible = false;
-            patchStat[I] = pstat.NO;
             patch[I].Text = "";
             patchP[I].Visible = false;
        }

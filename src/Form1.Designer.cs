@@ -280,6 +280,7 @@ namespace SampleFreq
 			// 
 			this.mnuDefineFrames.Index = 0;
 			this.mnuDefineFrames.Text = "&Define Frames...";
+			this.mnuDefineFrames.Click += new System.EventHandler(this.mnuDefineFrames_Click);
 			// 
 			// menuItem17
 			// 
@@ -291,6 +292,7 @@ namespace SampleFreq
 			this.mnuFrameZoomOn.Index = 2;
 			this.mnuFrameZoomOn.RadioCheck = true;
 			this.mnuFrameZoomOn.Text = "Frame &Zoom On";
+			this.mnuFrameZoomOn.Click += new System.EventHandler(this.mnuFrameZoomOn_Click);
 			// 
 			// mnuFrameZoomOff
 			// 
@@ -298,6 +300,7 @@ namespace SampleFreq
 			this.mnuFrameZoomOff.Checked = true;
 			this.mnuFrameZoomOff.RadioCheck = true;
 			this.mnuFrameZoomOff.Text = "Frame Zoom &Off";
+			this.mnuFrameZoomOff.Click += new System.EventHandler(this.mnuFrameZoomOff_Click);
 			// 
 			// menuItem8
 			// 
@@ -623,6 +626,7 @@ namespace SampleFreq
 			this.btnNextPoint.Size = new System.Drawing.Size(90, 26);
 			this.btnNextPoint.Text = "Next &Frame";
 			this.btnNextPoint.TabIndex = 4;
+			this.btnNextPoint.Click += new System.EventHandler(this.btnNextPoint_Click);
 			// 
 			// btnBack
 			// 
@@ -846,6 +850,7 @@ namespace SampleFreq
 			this.rb0.Text = "1-10";
 			this.rb0.Checked = true;
 			this.rb0.TabIndex = 24;
+			this.rb0.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// rb10
 			// 
@@ -854,6 +859,7 @@ namespace SampleFreq
 			this.rb10.Size = new System.Drawing.Size(47, 22);
 			this.rb10.Text = "11-20";
 			this.rb10.TabIndex = 25;
+			this.rb10.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// rb20
 			// 
@@ -862,6 +868,7 @@ namespace SampleFreq
 			this.rb20.Size = new System.Drawing.Size(47, 22);
 			this.rb20.Text = "21-30";
 			this.rb20.TabIndex = 26;
+			this.rb20.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// rb30
 			// 
@@ -870,6 +877,7 @@ namespace SampleFreq
 			this.rb30.Size = new System.Drawing.Size(47, 22);
 			this.rb30.Text = "31-40";
 			this.rb30.TabIndex = 27;
+			this.rb30.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// rb40
 			// 
@@ -878,6 +886,7 @@ namespace SampleFreq
 			this.rb40.Size = new System.Drawing.Size(47, 22);
 			this.rb40.Text = "41-50";
 			this.rb40.TabIndex = 28;
+			this.rb40.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// rb50
 			// 
@@ -886,6 +895,7 @@ namespace SampleFreq
 			this.rb50.Size = new System.Drawing.Size(47, 22);
 			this.rb50.Text = "51-60";
 			this.rb50.TabIndex = 29;
+			this.rb50.CheckedChanged += new System.EventHandler(this.rbLabels_CheckedChanged);
 			// 
 			// panel1
 			// 
@@ -912,6 +922,7 @@ namespace SampleFreq
 			this.btnY1.Text = "Yes";
 			this.btnY1.TabIndex = 30;
 			this.btnY1.BackColor = System.Drawing.Color.Silver;
+			this.btnY1.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN1
 			// 
@@ -921,6 +932,7 @@ namespace SampleFreq
 			this.btnN1.Text = "No";
 			this.btnN1.TabIndex = 31;
 			this.btnN1.BackColor = System.Drawing.Color.Silver;
+			this.btnN1.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel2
 			// 
@@ -947,6 +959,7 @@ namespace SampleFreq
 			this.btnY2.Text = "Yes";
 			this.btnY2.TabIndex = 32;
 			this.btnY2.BackColor = System.Drawing.Color.Silver;
+			this.btnY2.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN2
 			// 
@@ -956,6 +969,7 @@ namespace SampleFreq
 			this.btnN2.Text = "No";
 			this.btnN2.TabIndex = 33;
 			this.btnN2.BackColor = System.Drawing.Color.Silver;
+			this.btnN2.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel3
 			// 
@@ -982,6 +996,7 @@ namespace SampleFreq
 			this.btnY3.Text = "Yes";
 			this.btnY3.TabIndex = 34;
 			this.btnY3.BackColor = System.Drawing.Color.Silver;
+			this.btnY3.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN3
 			// 
@@ -991,6 +1006,7 @@ namespace SampleFreq
 			this.btnN3.Text = "No";
 			this.btnN3.TabIndex = 35;
 			this.btnN3.BackColor = System.Drawing.Color.Silver;
+			this.btnN3.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel4
 			// 
@@ -1017,6 +1033,7 @@ namespace SampleFreq
 			this.btnY4.Text = "Yes";
 			this.btnY4.TabIndex = 36;
 			this.btnY4.BackColor = System.Drawing.Color.Silver;
+			this.btnY4.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN4
 			// 
@@ -1026,6 +1043,7 @@ namespace SampleFreq
 			this.btnN4.Text = "No";
 			this.btnN4.TabIndex = 37;
 			this.btnN4.BackColor = System.Drawing.Color.Silver;
+			this.btnN4.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel5
 			// 
@@ -1052,6 +1070,7 @@ namespace SampleFreq
 			this.btnY5.Text = "Yes";
 			this.btnY5.TabIndex = 38;
 			this.btnY5.BackColor = System.Drawing.Color.Silver;
+			this.btnY5.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN5
 			// 
@@ -1061,6 +1080,7 @@ namespace SampleFreq
 			this.btnN5.Text = "No";
 			this.btnN5.TabIndex = 39;
 			this.btnN5.BackColor = System.Drawing.Color.Silver;
+			this.btnN5.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel6
 			// 
@@ -1087,6 +1107,7 @@ namespace SampleFreq
 			this.btnY6.Text = "Yes";
 			this.btnY6.TabIndex = 40;
 			this.btnY6.BackColor = System.Drawing.Color.Silver;
+			this.btnY6.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN6
 			// 
@@ -1096,6 +1117,7 @@ namespace SampleFreq
 			this.btnN6.Text = "No";
 			this.btnN6.TabIndex = 41;
 			this.btnN6.BackColor = System.Drawing.Color.Silver;
+			this.btnN6.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel7
 			// 
@@ -1122,6 +1144,7 @@ namespace SampleFreq
 			this.btnY7.Text = "Yes";
 			this.btnY7.TabIndex = 42;
 			this.btnY7.BackColor = System.Drawing.Color.Silver;
+			this.btnY7.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN7
 			// 
@@ -1131,6 +1154,7 @@ namespace SampleFreq
 			this.btnN7.Text = "No";
 			this.btnN7.TabIndex = 43;
 			this.btnN7.BackColor = System.Drawing.Color.Silver;
+			this.btnN7.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel8
 			// 
@@ -1157,6 +1181,7 @@ namespace SampleFreq
 			this.btnY8.Text = "Yes";
 			this.btnY8.TabIndex = 44;
 			this.btnY8.BackColor = System.Drawing.Color.Silver;
+			this.btnY8.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN8
 			// 
@@ -1166,6 +1191,7 @@ namespace SampleFreq
 			this.btnN8.Text = "No";
 			this.btnN8.TabIndex = 45;
 			this.btnN8.BackColor = System.Drawing.Color.Silver;
+			this.btnN8.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel9
 			// 
@@ -1192,6 +1218,7 @@ namespace SampleFreq
 			this.btnY9.Text = "Yes";
 			this.btnY9.TabIndex = 46;
 			this.btnY9.BackColor = System.Drawing.Color.Silver;
+			this.btnY9.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN9
 			// 
@@ -1201,6 +1228,7 @@ namespace SampleFreq
 			this.btnN9.Text = "No";
 			this.btnN9.TabIndex = 47;
 			this.btnN9.BackColor = System.Drawing.Color.Silver;
+			this.btnN9.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// panel10
 			// 
@@ -1227,6 +1255,7 @@ namespace SampleFreq
 			this.btnY10.Text = "Yes";
 			this.btnY10.TabIndex = 48;
 			this.btnY10.BackColor = System.Drawing.Color.Silver;
+			this.btnY10.Click += new System.EventHandler(this.btnYes_Click);
 			// 
 			// btnN10
 			// 
@@ -1236,6 +1265,7 @@ namespace SampleFreq
 			this.btnN10.Text = "No";
 			this.btnN10.TabIndex = 49;
 			this.btnN10.BackColor = System.Drawing.Color.Silver;
+			this.btnN10.Click += new System.EventHandler(this.btnNo_Click);
 			// 
 			// txtComment
 			// 
@@ -1252,6 +1282,7 @@ namespace SampleFreq
 			this.btnComment.Size = new System.Drawing.Size(86, 24);
 			this.btnComment.Text = "Comment";
 			this.btnComment.TabIndex = 51;
+			this.btnComment.Click += new System.EventHandler(this.btnComment_Click);
 			// 
 			// txtOut
 			// 
@@ -1292,6 +1323,7 @@ namespace SampleFreq
 			this.btnSaveResults.Text = "Save Results";
 			this.btnSaveResults.Visible = false;
 			this.btnSaveResults.TabIndex = 54;
+			this.btnSaveResults.Click += new System.EventHandler(this.btnSaveResults_Click);
 			// 
 			// txtError
 			// 

@@ -371,7 +371,7 @@ namespace SampleFreq
 		/// <summary>
 		/// Label texts, index 1 to NoLabels; patchStat holds the answer of label i+1 at index i.
 		/// </summary>
-		public string[] btn = new string[NoLabels + 1];
+		public string[] btn = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Repeat("", NoLabels + 1));
 		public pstat[] patchStat = new pstat[NoLabels];
 		public static double DIST;
 		public static string LOADTHISFILE = "";

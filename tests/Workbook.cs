@@ -59,5 +59,33 @@ namespace SampleFreq.Tests
 			db.Close();
 			return file;
 		}
+
+		/// <summary>The text in column of the row whose where column holds key, or null.</summary>
+		public static string Text(string file, string column, string where, object key)
+		{
+			DBExcel db = new DBExcel(file);
+			db.Open();
+			var r = db.GetRec("SELECT " + column + " FROM DATA WHERE " + where + " = ?", key);
+			try
+			{
+				return r.Read() ? r.GetString(0) : null;
+			}
+			catch (System.InvalidCastException)
+			{
+				return null;
+			}
+			finally
+			{
+				db.Close();
+			}
+		}
+
+		public static void Update(string file, string column, string text, double key)
+		{
+			DBExcel db = new DBExcel(file);
+			db.Open();
+			db.UpDate("UPDATE DATA SET " + column + " = ? WHERE KEY = ?", text, key);
+			db.Close();
+		}
 	}
 }

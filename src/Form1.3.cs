@@ -318,7 +318,7 @@ namespace SampleFreq
 
 
 			DrawGrid();
-			drawFrame(0, currentFrameColor );
+			drawFrame(0, ACTIVECOLOR );
 
 			if  (BEGIN)
 			{
@@ -515,7 +515,7 @@ namespace SampleFreq
 			// Redraws the frame being left in yellow before the current colour moves back one
 			// step.
 			drawFrame(P+1, Color.Yellow );
-			drawFrame(P, currentFrameColor );
+			drawFrame(P, ACTIVECOLOR );
 
 			showFrame();
 			txtPoint.Text=(P+1).ToString();
@@ -1612,7 +1612,7 @@ namespace SampleFreq
 			// The typed frame is 1-based; P is 0-based and isn't checked against NOFRAMES here,
 			// while showFrame ignores P past the last frame.
 			P=value-1;
-			drawFrame(P, currentFrameColor);
+			drawFrame(P, ACTIVECOLOR);
 			showFrame();//order needed
 			txtPoint.Text=(P+1).ToString();
 			BEGIN=true;

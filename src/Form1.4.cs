@@ -738,6 +738,21 @@ namespace SampleFreq
         }
     }
 
+    private void mnuColor_Click(object sender, System.EventArgs e)
+    {
+        resetmnus();
+        ((MenuItem)sender).Checked = true;
+        if (sender == mnuBlue)
+            ACTIVECOLOR = Color.DarkSlateBlue;
+        else if (sender == mnuBrightGreen)
+            ACTIVECOLOR = Color.FromArgb(100, 255, 0);
+        else if (sender == mnuTeal)
+            ACTIVECOLOR = Color.FromArgb(0, 255, 255);
+        else
+            ACTIVECOLOR = Color.Red;
+        Save_INI();
+    }
+
     private void resetmnus()
     {
         mnuRed.Checked = false;

@@ -495,24 +495,28 @@ namespace SampleFreq
 			this.mnuRed.Checked = true;
 			this.mnuRed.RadioCheck = true;
 			this.mnuRed.Text = "&Red";
+			this.mnuRed.Click += new System.EventHandler(this.mnuColor_Click);
 			// 
 			// mnuBlue
 			// 
 			this.mnuBlue.Index = 1;
 			this.mnuBlue.RadioCheck = true;
 			this.mnuBlue.Text = "&Blue";
+			this.mnuBlue.Click += new System.EventHandler(this.mnuColor_Click);
 			// 
 			// mnuBrightGreen
 			// 
 			this.mnuBrightGreen.Index = 2;
 			this.mnuBrightGreen.RadioCheck = true;
 			this.mnuBrightGreen.Text = "Bright &Green";
+			this.mnuBrightGreen.Click += new System.EventHandler(this.mnuColor_Click);
 			// 
 			// mnuTeal
 			// 
 			this.mnuTeal.Index = 3;
 			this.mnuTeal.RadioCheck = true;
 			this.mnuTeal.Text = "&Teal";
+			this.mnuTeal.Click += new System.EventHandler(this.mnuColor_Click);
 			// 
 			// menuItem11
 			// 

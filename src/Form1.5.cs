@@ -292,6 +292,48 @@ namespace SampleFreq
 		}
 		#endregion Training
 
+		#region GSD from a reference image
+		private void menuItem28_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog dialog = new OpenFileDialog();
+			dialog.Filter = "Images (*.bmp,*.tif,*.jpg,*.gif,*.png)|*.bmp;*.tif;*.tiff;*.jpg;*.jpeg;*.gif;*.png";
+			if (dialog.ShowDialog() == DialogResult.OK)
+				loadRefImage(dialog.FileName);
+		}
+
+		/// <summary>
+		/// Shows an image of a known length, scaled as finish_load does, for measuring the GSD: two
+		/// left clicks draw the line (OnMouseUp).
+		/// </summary>
+		private void loadRefImage(string file)
+		{
+			try
+			{
+				bob = new Bitmap(file);
+			}
+			catch (Exception e)
+			{
+				MessageBox.Show("Wrong image type or missing image.\nAllowed image types are bitmap, TIF, JPEG, GIF or PNG\n" + e.Message);
+				return;
+			}
+			SetSize(bob.Width, bob.Height);
+			scale = (double)W / bob.Width;
+			BIG_CUR_IMAGE = new Bitmap(bob);
+			destmap = new Bitmap((int)(bob.Width * scale), (int)(bob.Height * scale));
+			Graphics g = Graphics.FromImage(destmap);
+			g.DrawImage(bob, 0, 0, destmap.Width, destmap.Height);
+			g.Dispose();
+			CUR_IMAGE = destmap;
+			CUR_SCALE = scale;
+			pbox.Image = destmap;
+			is_zoomed = false;
+			BEGIN = false;
+			first = true;
+			lblImage.Text = trunc(file);
+			STATE = state.REF_IMAGE_LOADED;
+		}
+		#endregion GSD from a reference image
+
 		private void send(string cmd)
 		{
 		}

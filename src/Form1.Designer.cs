@@ -232,6 +232,7 @@ namespace SampleFreq
 			// 
 			this.menuItem28.Index = 6;
 			this.menuItem28.Text = "&Reference Image (GSD)...";
+			this.menuItem28.Click += new System.EventHandler(this.menuItem28_Click);
 			// 
 			// menuItem19
 			// 

@@ -13,6 +13,7 @@ namespace SampleFreq.Tests
 		{
 			Ui ui = new Ui();
 			ui.Set("ExcelName", file);
+			ui.Form.PreLoad = false;
 			ui.Form.doLoadDB(file);
 			return ui;
 		}

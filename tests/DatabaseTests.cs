@@ -12,6 +12,7 @@ namespace SampleFreq.Tests
 		{
 			Ui ui = new Ui();
 			ui.Set("ExcelName", file);
+			ui.Form.PreLoad = false;
 			ui.Form.doLoadDB(file);
 			return ui;
 		}
@@ -68,13 +69,15 @@ namespace SampleFreq.Tests
 			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
 			using (Ui ui = Loaded(file))
 			{
+				ui.Form.PreLoad = true;
+				ui.Call("btnNextImage");
 				for (int i = 0; i < 100 && Form1.lstate != load_state.LOADED; i++)
 					Thread.Sleep(50);
 				Assert.Equal(load_state.LOADED, Form1.lstate);
-				Assert.Equal(2, Form1.NEXT_KEY);
+				Assert.Equal(3, Form1.NEXT_KEY);
 				ui.Call("btnNextImage");
-				Assert.Equal(2, Form1.KEY);
-				Assert.Equal("2", ui.Get<TextBox>("lblKEY").Text);
+				Assert.Equal(3, Form1.KEY);
+				Assert.Equal("3", ui.Get<TextBox>("lblKEY").Text);
 			}
 		}
 

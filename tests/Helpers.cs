@@ -20,6 +20,7 @@ namespace SampleFreq.Tests
 		/// <summary>What to do with each modal form that opens: return true once it is answered.</summary>
 		public Func<Form, bool> Answer;
 		private readonly Timer timer = new Timer();
+		private bool answering;
 
 		public Ui()
 		{
@@ -27,13 +28,21 @@ namespace SampleFreq.Tests
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
-				foreach (Form f in new List<Form>(Application.OpenForms.Cast()))
+				// Only the last form opened is answered: the one whose modal loop is running. It is
+				// answered after this tick, so that a dialog it opens gets its ticks too.
+				Form last = null;
+				foreach (Form f in Application.OpenForms)
+					if (!(f is Form1) && f.Visible)
+						last = f;
+				if (last == null || answering)
+					return;
+				answering = true;
+				Said.Add(TextOf(last));
+				last.BeginInvoke((MethodInvoker)delegate
 				{
-					if (f is Form1 || !f.Visible)
-						continue;
-					Said.Add(TextOf(f));
-					Answer(f);
-				}
+					answering = false;
+					Answer(last);
+				});
 			};
 			timer.Start();
 			Form = new Form1();
@@ -99,15 +108,6 @@ namespace SampleFreq.Tests
 		{
 			timer.Stop();
 			Form.Dispose();
-		}
-	}
-
-	static class FormsExtensions
-	{
-		public static IEnumerable<Form> Cast(this FormCollection forms)
-		{
-			foreach (Form f in forms)
-				yield return f;
 		}
 	}
 }

@@ -14,6 +14,7 @@ namespace SampleFreq.Tests
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4" });
 			Ui ui = new Ui();
 			ui.Set("ExcelName", file);
+			ui.Form.PreLoad = false;
 			ui.Form.doLoadDB(file);
 			return ui;
 		}

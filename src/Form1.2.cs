@@ -902,7 +902,7 @@ namespace SampleFreq
 		{
 			string help_file=System.IO.Path.Combine(init_Path, "SampleFreqHelp.pdf");
 			/* Start the PDF help file*/
-			System.Diagnostics.Process.Start(help_file);
+			startDocument(help_file);
 			return;
 		}
 		#endregion Get Research Sample System Help
@@ -913,11 +913,27 @@ namespace SampleFreq
 			string str= "http://www.adobe.com/";
 			try
 			{
-				System.Diagnostics.Process.Start(str);
+				startDocument(str);
 			}
 			catch
 			{
 				System.Diagnostics.Process.Start("IExplore.exe", str);
+			}
+		}
+
+		/// <summary>
+		/// Opens a document or an address with the program the system has for it. Mono's
+		/// Process.Start does that on Windows only; elsewhere xdg-open does it.
+		/// </summary>
+		private static void startDocument(string file)
+		{
+			if (Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				System.Diagnostics.Process.Start("xdg-open", "\"" + file + "\"");
+			}
+			else
+			{
+				System.Diagnostics.Process.Start(file);
 			}
 		}
 		#endregion  Get PDF reader software

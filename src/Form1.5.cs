@@ -1,5 +1,10 @@
 using System;
+using System.Configuration;
 using System.Drawing;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 
@@ -334,12 +339,70 @@ namespace SampleFreq
 		}
 		#endregion GSD from a reference image
 
-		private void send(string cmd)
+		#region Companion and update check
+		private static string UpdateAddress = ConfigurationManager.AppSettings["UpdateAddress"];
+		private static int TrackerPort = int.Parse(ConfigurationManager.AppSettings["TrackerPort"] ?? "9050");
+
+		private void mnuTracker_Click(object sender, System.EventArgs e)
 		{
+			SPTRACK = !mnuTracker.Checked;
+			mnuTracker.Checked = SPTRACK;
 		}
 
+		/// <summary>
+		/// While the Tracker is on, sends cmd as one UDP datagram to the companion display on this
+		/// machine.
+		/// </summary>
+		private void send(string cmd)
+		{
+			if (!SPTRACK)
+				return;
+			if (sock == null)
+			{
+				sock = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+				endpt = new IPEndPoint(IPAddress.Loopback, TrackerPort);
+			}
+			try
+			{
+				sock.SendTo(Encoding.UTF8.GetBytes(cmd), endpt);
+			}
+			catch (SocketException)
+			{
+			}
+		}
+
+		/// <summary>
+		/// Reads the newest version number from the update address and says when it is newer than
+		/// this one. Asked from the menu, it also says when this is the newest or the address can't
+		/// be reached.
+		/// </summary>
 		private void readWeb(bool atStart)
 		{
+			int newest;
+			try
+			{
+				WebRequest request = WebRequest.Create(UpdateAddress);
+				request.Timeout = 5000;
+				using (WebResponse response = request.GetResponse())
+				using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+					newest = int.Parse(reader.ReadLine().Trim());
+			}
+			catch (Exception e)
+			{
+				if (!atStart)
+					MessageBox.Show("The update site can't be reached.\n\n" + e.Message, "Update");
+				return;
+			}
+			if (newest > Iversion)
+				MessageBox.Show("A newer version of SampleFreq (version " + newest + ") is available.\nThis is " + CurrentVersion + ".", "Update");
+			else if (!atStart)
+				MessageBox.Show("This is the newest version of SampleFreq (" + CurrentVersion + ").", "Update");
 		}
+
+		private void muCkUpdate_Click(object sender, System.EventArgs e)
+		{
+			readWeb(false);
+		}
+		#endregion Companion and update check
 	}
 }

@@ -479,6 +479,7 @@ namespace SampleFreq
 			// 
 			this.mnuTracker.Index = 6;
 			this.mnuTracker.Text = "&Tracker";
+			this.mnuTracker.Click += new System.EventHandler(this.mnuTracker_Click);
 			// 
 			// menuItem15
 			// 
@@ -552,6 +553,7 @@ namespace SampleFreq
 			// 
 			this.muCkUpdate.Index = 3;
 			this.muCkUpdate.Text = "Check for &Update";
+			this.muCkUpdate.Click += new System.EventHandler(this.muCkUpdate_Click);
 			// 
 			// menuItem16
 			// 

@@ -362,7 +362,7 @@ namespace SampleFreq
 		public bool KEY_is_STR;
 		public int ROTATE;
 		/// <summary>
-		/// Lines of the 10x10 grid drawn over the image.
+		/// Cells on each side of the 10x10 grid drawn over the image.
 		/// </summary>
 		public int N = 10;
 		public static int SNAPVALUE = 8;

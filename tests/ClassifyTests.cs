@@ -9,15 +9,6 @@ namespace SampleFreq.Tests
 	{
 		static readonly string[] Labels = { "Grass", "Shrub", "Bare soil" };
 
-		static Ui Loaded(string file)
-		{
-			Ui ui = new Ui();
-			ui.Set("ExcelName", file);
-			ui.Form.PreLoad = false;
-			ui.Form.doLoadDB(file);
-			return ui;
-		}
-
 		static void Click(Ui ui, string button)
 		{
 			ui.Get<Button>(button).PerformClick();
@@ -41,7 +32,7 @@ namespace SampleFreq.Tests
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
 			string btnFile = Path.Combine(Path.GetDirectoryName(file), "plants.Btn");
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Answer = f =>
 				{
@@ -67,7 +58,7 @@ namespace SampleFreq.Tests
 		public void LoadDefaultLabelsHidesTheRowsAndMarksTheWorkbook()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Call("mnuLoadDefault_Click", null, null);
 				Assert.False(ui.Get<Panel>("panel1").Visible);
@@ -82,7 +73,7 @@ namespace SampleFreq.Tests
 			for (int i = 0; i < 12; i++)
 				labels[i] = "Label " + (i + 1);
 			string file = Workbook.Write(new double[] { 1, 2 }, labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Get<RadioButton>("rb10").Checked = true;
 				Assert.Equal("Label 12", ui.Get<Label>("label2").Text);
@@ -102,7 +93,7 @@ namespace SampleFreq.Tests
 		public void DefinedFramesAreStoredAsLoadFramesReadsThemBack()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				Typing(ui, "3", "1", "4", "9");
 				ui.Call("mnuDefineFrames_Click", null, null);
@@ -123,7 +114,7 @@ namespace SampleFreq.Tests
 		public void ClassifyingStoresEachFrameAndTheStatisticsCountIt()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4", "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Answer = f => Ui.Click(f, "OK") || Ui.Click(f, "No");
 				ui.Call("doBegin");
@@ -154,7 +145,7 @@ namespace SampleFreq.Tests
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4", "1" });
 			Workbook.Update(file, "Frame2", "F2:", 1);
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				Form1.dtr = Form1.db.GetRec("SELECT * FROM DATA WHERE KEY = 1");
 				Form1.dtr.Read();
@@ -172,7 +163,7 @@ namespace SampleFreq.Tests
 		public void CommentIsWrittenToTheImagesRow()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Get<TextBox>("txtComment").Text = "cloud shadow";
 				Click(ui, "btnComment");
@@ -187,7 +178,7 @@ namespace SampleFreq.Tests
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4", "1" });
 			Workbook.Update(file, "Frame1", "F1:01,", 1);
 			Workbook.Update(file, "Frame2", "F2:01,02,", 1);
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Get<RadioButton>("rbTrain").Checked = true;
 				ui.Call("doBegin");
@@ -208,7 +199,7 @@ namespace SampleFreq.Tests
 		public void BackAndRestartMoveBetweenFrames()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "9", "4", "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Call("doBegin");
 				Click(ui, "btnNextPoint");

@@ -53,11 +53,8 @@ namespace SampleFreq.Tests
 			try
 			{
 				string file = Workbook.Write(new double[] { 1, 2 }, new[] { "Grass" }, new[] { "1" });
-				using (Ui ui = new Ui())
+				using (Ui ui = Ui.Loaded(file))
 				{
-					ui.Set("ExcelName", file);
-					ui.Form.PreLoad = false;
-					ui.Form.doLoadDB(file);
 					ui.Get<MenuItem>("mnuTracker").PerformClick();
 					ui.Get<Button>("btnRotate").PerformClick();
 					ui.Get<MenuItem>("mnuTracker").PerformClick();

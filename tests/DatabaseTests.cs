@@ -8,20 +8,11 @@ namespace SampleFreq.Tests
 	{
 		static readonly string[] Labels = { "Grass", "Shrub", "Bare soil" };
 
-		static Ui Loaded(string file)
-		{
-			Ui ui = new Ui();
-			ui.Set("ExcelName", file);
-			ui.Form.PreLoad = false;
-			ui.Form.doLoadDB(file);
-			return ui;
-		}
-
 		[Fact]
 		public void LoadDatabaseShowsTheFirstImageItsLabelsAndFrames()
 		{
 			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1", "4" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				Assert.Equal(state.IMAGE_LOADED, Form1.STATE);
 				Assert.Equal("1", ui.Get<TextBox>("lblKEY").Text);
@@ -39,7 +30,7 @@ namespace SampleFreq.Tests
 		public void KeysThatSkipANumberAreRefused()
 		{
 			string file = Workbook.Write(new double[] { 1, 2, 4 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				Assert.Contains(ui.Said, s => s.Contains("Bad KEY sequence starting at KEY = 2"));
 				Assert.Equal(state.IDLE, Form1.STATE);
@@ -50,7 +41,7 @@ namespace SampleFreq.Tests
 		public void NextImageStepsThroughTheKeysUntilTheyAreExhausted()
 		{
 			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Get<MenuItem>("preLoadOFF").PerformClick();
 				ui.Answer = f => Ui.Click(f, "OK") || Ui.Click(f, "No");
@@ -67,7 +58,7 @@ namespace SampleFreq.Tests
 		public void NextImageTakesThePreloadedImage()
 		{
 			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Form.PreLoad = true;
 				ui.Call("btnNextImage");
@@ -85,7 +76,7 @@ namespace SampleFreq.Tests
 		public void GoToKeyShowsThatKeyAndSaysWhenItIsMissing()
 		{
 			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
-			using (Ui ui = Loaded(file))
+			using (Ui ui = Ui.Loaded(file))
 			{
 				string key = "3";
 				ui.Answer = f =>

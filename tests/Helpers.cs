@@ -50,6 +50,16 @@ namespace SampleFreq.Tests
 			Application.DoEvents();
 		}
 
+		/// <summary>The program started and the workbook file loaded, without preloading.</summary>
+		public static Ui Loaded(string file)
+		{
+			Ui ui = new Ui();
+			ui.Set("ExcelName", file);
+			ui.Form.PreLoad = false;
+			ui.Form.doLoadDB(file);
+			return ui;
+		}
+
 		/// <summary>The texts a form shows: its controls', and the message of a message box.</summary>
 		public static string TextOf(Control c)
 		{

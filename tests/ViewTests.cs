@@ -11,12 +11,7 @@ namespace SampleFreq.Tests
 
 		static Ui Loaded()
 		{
-			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4" });
-			Ui ui = new Ui();
-			ui.Set("ExcelName", file);
-			ui.Form.PreLoad = false;
-			ui.Form.doLoadDB(file);
-			return ui;
+			return Ui.Loaded(Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4" }));
 		}
 
 		[Fact]

@@ -59,7 +59,7 @@ namespace System.Data.OleDb
 				{
 					ICell[] cells = new ICell[columns.Length];
 					for (int i = 0; i < columns.Length; i++)
-						cells[i] = row == null ? null : row.GetCell(columns[i]);
+						cells[i] = row.GetCell(columns[i]);
 					rows.Add(cells);
 				}
 				return new OleDbDataReader(names, rows);

@@ -124,6 +124,7 @@ namespace SampleFreq
 		{
 
 			if ( ( int ) STATE == 0 ) return;
+			if ( txtComment.Focused ) return;
 
 			char m;
 

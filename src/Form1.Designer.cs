@@ -603,7 +603,7 @@ namespace SampleFreq
 			this.btnNext.Location = new System.Drawing.Point(4, 32);
 			this.btnNext.Name = "btnNext";
 			this.btnNext.Size = new System.Drawing.Size(90, 26);
-			this.btnNext.Text = "Next &Image";
+			this.btnNext.Text = "Next Image";
 			this.btnNext.TabIndex = 1;
 			this.btnNext.BackColor = System.Drawing.Color.PapayaWhip;
 			this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
@@ -613,7 +613,7 @@ namespace SampleFreq
 			this.btnBegin.Location = new System.Drawing.Point(98, 32);
 			this.btnBegin.Name = "btnBegin";
 			this.btnBegin.Size = new System.Drawing.Size(90, 26);
-			this.btnBegin.Text = "&Begin";
+			this.btnBegin.Text = "Begin";
 			this.btnBegin.TabIndex = 2;
 			this.btnBegin.Click += new System.EventHandler(this.btnBegin_Click);
 			// 
@@ -622,7 +622,7 @@ namespace SampleFreq
 			this.btnExit.Location = new System.Drawing.Point(192, 32);
 			this.btnExit.Name = "btnExit";
 			this.btnExit.Size = new System.Drawing.Size(90, 26);
-			this.btnExit.Text = "E&xit";
+			this.btnExit.Text = "Exit";
 			this.btnExit.TabIndex = 3;
 			this.btnExit.Click += new System.EventHandler(this.btnExit_Click);
 			// 
@@ -631,7 +631,7 @@ namespace SampleFreq
 			this.btnNextPoint.Location = new System.Drawing.Point(4, 62);
 			this.btnNextPoint.Name = "btnNextPoint";
 			this.btnNextPoint.Size = new System.Drawing.Size(90, 26);
-			this.btnNextPoint.Text = "Next &Frame";
+			this.btnNextPoint.Text = "Next Frame";
 			this.btnNextPoint.TabIndex = 4;
 			this.btnNextPoint.Click += new System.EventHandler(this.btnNextPoint_Click);
 			// 

@@ -166,6 +166,10 @@ namespace SampleFreq.Tests
 			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Get<TextBox>("txtComment").Text = "cloud shadow";
+				// Letters typed into the comment box are no commands: i doesn't go to the next image.
+				Assert.True(ui.Get<TextBox>("txtComment").Focus());
+				ui.Call("OnKeypress", null, new KeyEventArgs(Keys.I));
+				Assert.Equal("1", ui.Get<TextBox>("lblKEY").Text);
 				Click(ui, "btnComment");
 				Assert.Equal("cloud shadow", Workbook.Text(file, "COMMENT", "KEY", 1.0));
 				Assert.True(ui.Form.CDone);

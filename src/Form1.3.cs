@@ -234,8 +234,9 @@ namespace SampleFreq
 						if ( ZOOM == v ) ZOOM++;
 						else ZOOM = v;
 
-						// Up is capped at MaxZ.
+						// Zoom is kept within 1..MaxZ.
 						if ( ZOOM > MaxZ ) ZOOM = MaxZ;
+						if ( ZOOM < 1 ) ZOOM = 1;
 
 						v1 = ZOOM;
 						reload();

@@ -487,6 +487,7 @@ namespace SampleFreq
          else
            ZOOM = Z3;
          if (ZOOM > MaxZ) ZOOM = MaxZ;
+         if (ZOOM < 1) ZOOM = 1;
          Z = ZOOM;
          reload();
          zoom(ZX, ZY, Z);

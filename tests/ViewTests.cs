@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -123,6 +124,13 @@ namespace SampleFreq.Tests
 				ui.Form.OnMouseUp(null, new MouseEventArgs(MouseButtons.Right, 1, 40, 40, 0));
 				Assert.False(ui.Get<bool>("is_zoomed"));
 				Assert.Same(ui.Form.CUR_IMAGE, ui.Get<PictureBox>("pbox").Image);
+				// A value that is no zoom, then Up or the wheel up, stays at zoom 1.
+				ui.Get<TextBox>("txtZoom").Text = "x";
+				ui.Call("ProcessCmdKey", Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Up);
+				Assert.Equal("1", ui.Get<TextBox>("txtZoom").Text);
+				ui.Get<TextBox>("txtZoom").Text = "0";
+				ui.Form.OnMouseWheel(null, new MouseEventArgs(MouseButtons.None, 0, 40, 40, 120));
+				Assert.Equal(1, ui.Get<int>("ZOOM"));
 			}
 		}
 	}

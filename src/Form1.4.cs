@@ -12,6 +12,7 @@ namespace SampleFreq
     {
        for (int I = 0; I < NoLabels; I++){
             patchStat[I] = pstat.NO;
+            btn[I+1] = "";
             if (I >= patch.Length) continue;
             patchNo[I].Visible = false;
             patchYes[I].Visible = false;

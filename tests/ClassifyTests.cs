@@ -62,6 +62,9 @@ namespace SampleFreq.Tests
 			{
 				ui.Call("mnuLoadDefault_Click", null, null);
 				Assert.False(ui.Get<Panel>("panel1").Visible);
+				ui.Get<RadioButton>("rb10").Checked = true;
+				ui.Get<RadioButton>("rb0").Checked = true;
+				Assert.False(ui.Get<Panel>("panel1").Visible);
 				Assert.Equal("F", Workbook.Text(file, "Custom", "KEY", 1.0));
 			}
 		}

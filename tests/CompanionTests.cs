@@ -90,7 +90,7 @@ namespace SampleFreq.Tests
 				site.Kill();
 				site.WaitForExit();
 			}
-			site = Start("UpdateSite.exe", port + " 3", printed);
+			site = Start("UpdateSite.exe", port + " 3", new List<string>());
 			try
 			{
 				using (Ui ui = new Ui())

@@ -30,7 +30,8 @@ namespace SampleFreq
 
         /// <summary>
         /// Runs a query and retries on any exception. Open must have been called first, since the
-        /// command uses con. Values, if any, fill the ? placeholders of sql in order.
+        /// command uses con. Values, if any, fill the ? placeholders of sql in order. When every try
+        /// fails it returns null.
         /// </summary>
         public OleDbDataReader GetRec(string sql, params object[] values)
         {
@@ -64,6 +65,7 @@ namespace SampleFreq
                         {
                             error = e.ToString();
                             MessageBox.Show(notries + " Trys: Data Error in GetRec = " + error, "ERROR");
+                            this.dtr = null;
                             break;
                         }
                         Thread.Sleep(wait);

@@ -125,6 +125,13 @@ namespace SampleFreq
 		
 		public void doLoadDB(string name)
 		{
+			// A running preload is waited for and its image discarded, so it cannot overwrite db or
+			// dtr while this database is read.
+			while(alive)
+			{
+				Thread.Sleep(DBLimit);
+			}
+			chg_load_state(load_state.NOT_LOADED);
 			if(!KEY_Check())
 			{
 				return;
@@ -133,8 +140,13 @@ namespace SampleFreq
 			db=new DBExcel(ExcelName);
 			db.Open();
 			dtr=db.GetRec("SELECT * FROM DATA");
-			finish_load(false);
+			bool loaded=finish_load(false);
 			loadbuttons();
+			if(!loaded)
+			{
+				pbox.Image=null;
+				return;
+			}
 
 			pbox.Image=destmap;
 			show2(false);
@@ -149,9 +161,9 @@ namespace SampleFreq
 			chg_load_state(load_state.NOT_LOADED);
 			if(!alive && PreLoad)
 			{
-				Thread caller=new Thread(new ThreadStart(loadAHD));  
-				caller.IsBackground=true;
-				caller.Start();
+				next=new Thread(new ThreadStart(loadAHD));  
+				next.IsBackground=true;
+				next.Start();
 			}
 		}
 
@@ -269,6 +281,7 @@ namespace SampleFreq
 				CUR_IMAGE = NEXT_IMAGE;
 				BIG_CUR_IMAGE = NEXT_BIG_CUR_IMAGE;
 				CUR_SCALE=nextscale;
+				GSD=NEXT_GSD;
 				LASTKEY = NEXT_KEY;
 				KEY = NEXT_KEY;
 				if(!rbDBase.Checked)
@@ -357,9 +370,9 @@ namespace SampleFreq
 
 			if(!alive && PreLoad)
 			{
-				Thread caller=new Thread(new ThreadStart(loadAHD));  
-				caller.IsBackground=true;
-				caller.Start();
+				next=new Thread(new ThreadStart(loadAHD));  
+				next.IsBackground=true;
+				next.Start();
 			}
 			btnNextRunning=false;
 			pbox.Visible =true;
@@ -654,7 +667,11 @@ namespace SampleFreq
 			// The query is re-run because finish_load does its own Read and expects to start
 			// before the first row.
 			dtr=db.GetRec(query);
-			finish_load(false);
+			if(!finish_load(false))
+			{
+				pbox.Image = null;
+				return;
+			}
 			pbox.Image = CUR_IMAGE;
 			show2(false);
 			CUR_SCALE=scale;
@@ -665,9 +682,9 @@ namespace SampleFreq
 			lblKEY.Text = KEY.ToString();
 			if(!alive && PreLoad)
 			{
-				Thread caller=new Thread(new ThreadStart(loadAHD));  
-				caller.IsBackground=true;
-				caller.Start();
+				next=new Thread(new ThreadStart(loadAHD));  
+				next.IsBackground=true;
+				next.Start();
 			}
 	   }
 
@@ -752,6 +769,10 @@ namespace SampleFreq
 				catch (System.Exception e)
 				{
 					e.ToString();
+					if(nxt)
+					{
+						return false;
+					}
 					string str="Image is missing from KEY = "+KEY;
 					MessageBox.Show(str); 
 					lblKEY.Text="ERROR";
@@ -759,15 +780,16 @@ namespace SampleFreq
 					STATE=state.NO_IMAGE;
 					return false;
 				}
+				double gsd=GSD;
 				try
 				{
-					GSD=double.Parse(dtr.GetString(dtr.GetOrdinal("GSD")));
+					gsd=double.Parse(dtr.GetString(dtr.GetOrdinal("GSD")));
 				}
 				catch
 				{
 					try
 					{
-						GSD=dtr.GetDouble(dtr.GetOrdinal("GSD"));
+						gsd=dtr.GetDouble(dtr.GetOrdinal("GSD"));
 					}
 					catch
 					{
@@ -775,6 +797,14 @@ namespace SampleFreq
 							" or inconsistent (all Must be either text or numeric) for image at KEY = "+KEY+".\n";
 						MessageBox.Show(str, "ERROR");
 					}
+				}
+				if(nxt)
+				{
+					NEXT_GSD=gsd;
+				}
+				else
+				{
+					GSD=gsd;
 				}
 				// Image paths in the sheet are relative to the spreadsheet's folder.
 				string path=System.IO.Path.GetDirectoryName(ExcelName);
@@ -1026,7 +1056,7 @@ namespace SampleFreq
 		/// </summary>
 		private void zoom(int X, int Y, double Z)
 		{
-			if(STATE==state.IDLE)
+			if(STATE==state.IDLE || STATE==state.NO_IMAGE)
 			{
 				return;
 			}

@@ -205,10 +205,11 @@ namespace SampleFreq
 
 						// An arrow press with the box still showing the current ZOOM steps it by
 						// one; if the user typed a different value, that value is taken instead.
-						// Down stops at 1.
+						// Zoom is kept within 1..MaxZ.
 						if ( ZOOM == v ) ZOOM--;
 						else ZOOM = v;
 
+						if ( ZOOM > MaxZ ) ZOOM = MaxZ;
 						if ( ZOOM < 1 ) ZOOM = 1;
 						v1 = ZOOM;
 						reload();
@@ -273,7 +274,7 @@ namespace SampleFreq
 			txtError.Visible=false;
 			btnSaveResults.Visible=false;
 
-			if ( ( int ) STATE == 0 ) return;
+			if ( ( int ) STATE == 0 || STATE == state.NO_IMAGE ) return;
 	
 
 			//if gsd do not do
@@ -1000,7 +1001,7 @@ namespace SampleFreq
 			int[, ,] LG = new int[NOFRAMES, 61, key_count+1];
 			bool[] err = new bool[key_count+1];
 			string[, ] B = new string[key_count+1, 4];
-			string[] C = new string[61];
+			string[] C = new string[NoLabels+2];
 
 			int t1, t2, hits;
 			double x=0;
@@ -1313,8 +1314,8 @@ namespace SampleFreq
 	    
 			fw.WriteLine("\n\n,,,SHORT SUMMARY");
 
-			// Only C[0] to C[NoLabels-1] are written; C holds the label rows at index label+2.
-			for (int h=0; h<NoLabels; h++)
+			// C holds the label rows at index label+2, so it runs to NoLabels+1.
+			for (int h=0; h<NoLabels+2; h++)
 				if ( C[h] != null ) fw.WriteLine(C[h]);
 	    
 
@@ -1509,8 +1510,7 @@ namespace SampleFreq
 
 			try
 			{
-				// GSD may be a text or a numeric column; the numeric path also sets the GSD field
-				// used for frame sizes.
+				// GSD may be a text or a numeric column.
 				colon = dtr.GetString(dtr.GetOrdinal("GSD"));
 			}
 			catch(Exception e)
@@ -1518,8 +1518,8 @@ namespace SampleFreq
 				e.ToString();
 				try
 				{
-					GSD=dtr.GetDouble(dtr.GetOrdinal("GSD"));
-					colon=GSD.ToString();
+					double gsd=dtr.GetDouble(dtr.GetOrdinal("GSD"));
+					colon=gsd.ToString();
 				}
 				catch(Exception e2)
 				{

@@ -468,6 +468,7 @@ namespace SampleFreq
          else
            ZOOM = Z3;
          // Zoom is kept within 1..MaxZ.
+         if (ZOOM > MaxZ) ZOOM = MaxZ;
          if (ZOOM < 1) ZOOM = 1;
          Z = ZOOM;
          reload();
@@ -527,7 +528,7 @@ namespace SampleFreq
       Bitmap LargerBitmap;
       Graphics grfx;
 
-      if (STATE == state.NO_DB) return;
+      if (STATE == state.NO_DB || STATE == state.NO_IMAGE) return;
       
       Bitmap tmp = BIG_CUR_IMAGE;
 
@@ -537,7 +538,7 @@ namespace SampleFreq
 
       // Pixel bytes start at offset 54, after the 14-byte BMP file header and 40-byte info header
       // that Save(ImageFormat.Bmp) writes.
-      for (k = 54; k < Size; k++)
+      for (k = 54; k < 54 + Size; k++)
          ColorTable[k] = ChangeData(ColorTable[k], x);
      
       tmp = BitmapFromBitmapData(ColorTable); 
@@ -865,7 +866,7 @@ namespace SampleFreq
    
     private void Contrast(bool more)
    {
-      if (STATE == state.NO_DB ||
+      if (STATE == state.NO_DB || STATE == state.NO_IMAGE ||
          STATE == state.REF_IMAGE_LOADED) return; 
 
       int Size, k;

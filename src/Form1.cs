@@ -75,6 +75,7 @@ namespace SampleFreq
 		public double CUR_SCALE;
 		public int NEXT_W;
 		public int NEXT_H;
+		public double NEXT_GSD;
 
 		public System.Threading.Thread next;
 		public int NoProc=1;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -116,7 +117,11 @@ namespace SampleFreq.Tests
 		[Fact]
 		public void ClassifyingStoresEachFrameAndTheStatisticsCountIt()
 		{
-			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "4", "1" });
+			string[] labels = Enumerable.Repeat("", Form1.NoLabels).ToArray();
+			Labels.CopyTo(labels, 0);
+			labels[59] = "Rock";
+			string file = Workbook.Write(new double[] { 1, 2 }, labels, new[] { "4", "1" });
+			Workbook.Update(file, "GSD", 3.0, 2);
 			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Answer = f => Ui.Click(f, "OK") || Ui.Click(f, "No");
@@ -130,6 +135,9 @@ namespace SampleFreq.Tests
 				Click(ui, "btnNextPoint");
 				Assert.Equal("F1:01,", Workbook.Text(file, "Frame1", "KEY", 1.0));
 				Assert.Equal("F2:01,02,", Workbook.Text(file, "Frame2", "KEY", 1.0));
+				// The statistics leave the GSD of the image shown as it is.
+				ui.Call("mnuStatistics_Click", null, null);
+				Assert.Equal(2, ui.Form.GSD);
 
 				ui.Said.Clear();
 				Click(ui, "btnNext");
@@ -141,6 +149,7 @@ namespace SampleFreq.Tests
 			Assert.Contains(", , ,% Frequency,50.00%, 50.00%, ", summary);
 			Assert.Contains("Shrub,,,,0.00%, 50.00%, ", summary);
 			Assert.Contains("ERRORS at keys 2 - ", summary);
+			Assert.Contains("Rock,,,,0.00%, 0.00%, ", summary);
 		}
 
 		[Fact]

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -23,6 +25,29 @@ namespace SampleFreq.Tests
 				Assert.False(ui.Get<Panel>("panel4").Visible);
 				Assert.Equal(2, Form1.NOFRAMES);
 				Assert.Equal(new double[] { 4, 1 }, Form1.FRAMES);
+				// A query that fails at every try gives no reader, not the one before it.
+				Assert.Null(Form1.db.GetRec("SELECT * FROM NOSHEET"));
+			}
+		}
+
+		[Fact]
+		public void AMissingFirstImageLeavesNothingToWorkOnAndNextGoesOn()
+		{
+			string file = Workbook.Write(new double[] { 1, 2 }, Labels, new[] { "1" });
+			File.Delete(Path.Combine(Path.GetDirectoryName(file), "img1.png"));
+			using (Ui ui = Ui.Loaded(file))
+			{
+				Assert.Contains(ui.Said, s => s.Contains("missing image from KEY = 1"));
+				Assert.Equal(state.NO_IMAGE, Form1.STATE);
+				Assert.Null(ui.Get<PictureBox>("pbox").Image);
+				Assert.Equal("Shrub", ui.Get<Label>("label2").Text);
+				ui.Call("doBegin");
+				ui.Get<Button>("Lighten").PerformClick();
+				ui.Get<Button>("btnMoreContrast").PerformClick();
+				ui.Call("ProcessCmdKey", Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Up);
+				ui.Call("btnNextImage");
+				Assert.Equal(state.IMAGE_LOADED, Form1.STATE);
+				Assert.Equal("2", ui.Get<TextBox>("lblKEY").Text);
 			}
 		}
 
@@ -57,7 +82,9 @@ namespace SampleFreq.Tests
 		[Fact]
 		public void NextImageTakesThePreloadedImage()
 		{
-			string file = Workbook.Write(new double[] { 1, 2, 3 }, Labels, new[] { "1" });
+			string file = Workbook.Write(new double[] { 1, 2, 3, 4 }, Labels, new[] { "1" });
+			Workbook.Update(file, "GSD", "3", 3);
+			Workbook.Update(file, "IMAGE", 5.0, 4);
 			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Form.PreLoad = true;
@@ -66,9 +93,19 @@ namespace SampleFreq.Tests
 					Thread.Sleep(50);
 				Assert.Equal(load_state.LOADED, Form1.lstate);
 				Assert.Equal(3, Form1.NEXT_KEY);
+				// The preload keeps its GSD apart until its image is shown.
+				Assert.Equal(2, ui.Form.GSD);
+				ui.Form.PreLoad = false;
 				ui.Call("btnNextImage");
 				Assert.Equal(3, Form1.KEY);
 				Assert.Equal("3", ui.Get<TextBox>("lblKEY").Text);
+				Assert.Equal(3, ui.Form.GSD);
+				// A row that can't be preloaded leaves the shown image as it is.
+				ui.Call("loadAHD");
+				Assert.Equal(load_state.NOT_LOADED, Form1.lstate);
+				Assert.Equal(state.IMAGE_LOADED, Form1.STATE);
+				Assert.Equal("3", ui.Get<TextBox>("lblKEY").Text);
+				Assert.DoesNotContain(ui.Said, s => s.Contains("Image is missing"));
 			}
 		}
 
@@ -96,6 +133,11 @@ namespace SampleFreq.Tests
 				ui.Call("menuItem5_Click", null, null);
 				Assert.True(Form1.KEY < 0);
 				Assert.Single(ui.Said);
+				File.Delete(Path.Combine(Path.GetDirectoryName(file), "img2.png"));
+				key = "2";
+				ui.Call("menuItem5_Click", null, null);
+				Assert.Equal(state.NO_IMAGE, Form1.STATE);
+				Assert.Null(ui.Get<PictureBox>("pbox").Image);
 			}
 		}
 	}

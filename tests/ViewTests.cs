@@ -84,6 +84,7 @@ namespace SampleFreq.Tests
 			{
 				ui.Get<Button>("Lighten").PerformClick();
 				Assert.Equal(Color.FromArgb(0, 129, 43), ui.Form.BIG_CUR_IMAGE.GetPixel(5, 5));
+				Assert.Equal(Color.FromArgb(0, 129, 43), ui.Form.BIG_CUR_IMAGE.GetPixel(199, 0));
 				ui.Get<Button>("btnMoreContrast").PerformClick();
 				Assert.Equal(Color.FromArgb(0, 139, 39), ui.Form.BIG_CUR_IMAGE.GetPixel(5, 5));
 				ui.Get<Button>("btnLessContrast").PerformClick();
@@ -131,6 +132,13 @@ namespace SampleFreq.Tests
 				ui.Get<TextBox>("txtZoom").Text = "0";
 				ui.Form.OnMouseWheel(null, new MouseEventArgs(MouseButtons.None, 0, 40, 40, 120));
 				Assert.Equal(1, ui.Get<int>("ZOOM"));
+				// Nor do Down or the wheel down go past MaxZ.
+				ui.Get<TextBox>("txtZoom").Text = "500";
+				ui.Form.OnMouseWheel(null, new MouseEventArgs(MouseButtons.None, 0, 40, 40, -120));
+				Assert.Equal(100, ui.Get<int>("ZOOM"));
+				ui.Get<TextBox>("txtZoom").Text = "500";
+				ui.Call("ProcessCmdKey", Message.Create(IntPtr.Zero, 0x100, IntPtr.Zero, IntPtr.Zero), Keys.Down);
+				Assert.Equal("100", ui.Get<TextBox>("txtZoom").Text);
 			}
 		}
 	}

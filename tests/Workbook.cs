@@ -80,11 +80,11 @@ namespace SampleFreq.Tests
 			}
 		}
 
-		public static void Update(string file, string column, string text, double key)
+		public static void Update(string file, string column, object value, double key)
 		{
 			DBExcel db = new DBExcel(file);
 			db.Open();
-			db.UpDate("UPDATE DATA SET " + column + " = ? WHERE KEY = ?", text, key);
+			db.UpDate("UPDATE DATA SET " + column + " = ? WHERE KEY = ?", value, key);
 			db.Close();
 		}
 	}

@@ -35,11 +35,11 @@ namespace SampleFreq
         /// </summary>
         public OleDbDataReader GetRec(string sql, params object[] values)
         {
-            trys = 0;
             String error;
             OleDbCommand cmd;
             lock (this)
             {
+                trys = 0;
                 for (; ; )
                 {
                     try
@@ -103,11 +103,11 @@ namespace SampleFreq
         }
         public void UpDate(string sql, params object[] values)
         {
-            trys = 0;
             OleDbCommand cmd;
             string error, mess;
             lock (this)
             {
+                trys = 0;
                 for (; ; )
                 {
                     try

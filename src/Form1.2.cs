@@ -320,6 +320,7 @@ namespace SampleFreq
 			}
 			try
 			{
+				db.Close();
 				db=new DBExcel(ExcelName);
 				db.Open();
 				if(!KEY_is_STR)
@@ -568,6 +569,8 @@ namespace SampleFreq
 				}
 			}
 				
+			dtr.Close();
+			db.Close();
 			return true;
 		}
 
@@ -611,6 +614,7 @@ namespace SampleFreq
 
 			try
 			{
+				db.Close();
 				db=new DBExcel(ExcelName);
 				db.Open();
 				if(!KEY_is_STR)
@@ -904,6 +908,7 @@ namespace SampleFreq
 					destmap=new Bitmap(width, height);
 					g=Graphics.FromImage(destmap);
 					g.DrawImage(bob, 0, 0, width, height);
+					g.Dispose();
 					CUR_IMAGE=destmap;
 					GC.Collect();
 				}
@@ -919,6 +924,7 @@ namespace SampleFreq
 					destmap2=new Bitmap(width, height);
 					g=Graphics.FromImage(destmap2);
 					g.DrawImage(bob, 0, 0, width, height);
+					g.Dispose();
 					NEXT_IMAGE=destmap2;
 					GC.Collect();
 				}
@@ -1140,6 +1146,7 @@ namespace SampleFreq
 			Graphics g = Graphics.FromImage(crop);
 			r2 = new Rectangle(0, 0, ee1, ee2);
 			g.DrawImage(bb, r2, r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
+			g.Dispose();
 			pbox.Image = crop;
 
 			w=size.Width;
@@ -1154,6 +1161,7 @@ namespace SampleFreq
 			Bitmap dest = new Bitmap(w4, h4);
 			Graphics g2=Graphics.FromImage(dest);
 			g2.DrawImage(clipped, 0, 0, dest.Width, dest.Height);
+			g2.Dispose();
 			pbox.Image=dest;
 
 			zoom2(X, Y, zzz, old_scale, cx, cy);

@@ -457,6 +457,7 @@ namespace SampleFreq
 			Cursor.Current = Cursors.Default;
 
 			pbox.Visible = true; 
+			if ( mnuDualOn.Checked ) pbox2.Visible=true;
 		}
 
 
@@ -626,6 +627,7 @@ namespace SampleFreq
 				rectOrig.Width,
 				rectOrig.Height,
 				GraphicsUnit.Pixel);
+			orignGPH.Dispose();
 
 			if ( origpbox )
 				pbox.Image = bBorders; 
@@ -1346,7 +1348,7 @@ namespace SampleFreq
 
 			strBuild+="This is "+goodByeM+" msec per cell.\n\n";
 
-			if ( Errorcount > 1 ) 
+			if ( Errorcount > 0 ) 
 			{
 				strBuild+="NOTE: There are errors in the results.  See the\n";
 				strBuild+="notes in the summary data!";

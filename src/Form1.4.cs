@@ -359,6 +359,7 @@ namespace SampleFreq
               btn[I] = btnTmp; 
               inData = fin.ReadLine();
        }
+       fin.Close();
        db.Close();
        db.Open();
 
@@ -552,6 +553,7 @@ namespace SampleFreq
         LargerBitmap = new Bitmap(W5, H5);
         grfx  = Graphics.FromImage(LargerBitmap);
         grfx.DrawImage(BIG_CUR_IMAGE, 0,0,W5,H5);
+        grfx.Dispose();
         CUR_IMAGE = LargerBitmap;
         pbox.Image = CUR_IMAGE;
       } 
@@ -662,10 +664,10 @@ namespace SampleFreq
 
        ACTIVECOLOR = Color.Red;
        string Color1, Color2, inData = "", cData = "";
+       System.IO.StreamReader fin = null;
        try
          {
-         System.IO.StreamReader fin = 
-                   new System.IO.StreamReader(iniFile);
+         fin = new System.IO.StreamReader(iniFile);
 
          inData = fin.ReadLine();
       
@@ -692,6 +694,7 @@ namespace SampleFreq
         fin.Close();
         }
         catch{
+            if (fin != null) fin.Close();
             ok = false;
         }
         if (ok){
@@ -916,6 +919,7 @@ namespace SampleFreq
         LargerBitmap = new Bitmap(W5, H5);
         grfx  = Graphics.FromImage(LargerBitmap);
         grfx.DrawImage(BIG_CUR_IMAGE, 0, 0, W5,H5);
+        grfx.Dispose();
         CUR_IMAGE = LargerBitmap;
         pbox.Image = CUR_IMAGE;
       } 
@@ -1032,6 +1036,7 @@ namespace SampleFreq
      Rectangle r2 = new Rectangle(0, 0, nWidth, nHeight);
 
      g1.DrawImage(bitmap, r2, r1.X, r1.Y, r1.Width, r1.Height, GraphicsUnit.Pixel);
+     g1.Dispose();
 
      Width = Size.Width;
      Height = Size.Height;
@@ -1042,6 +1047,8 @@ namespace SampleFreq
      Bitmap Bigger2 = new Bitmap(nWidth, nHeight);
      Graphics grfx2 = Graphics.FromImage(Bigger2);
      grfx2.DrawImage(bitmap, 0, 0, (int)(Bigger2.Width), (int)(Bigger2.Height));
+     grfx2.Dispose();
+     small3.Dispose();
      pbox2.Image = Bigger2;
      pbox2.Visible = true;
    }

@@ -125,7 +125,9 @@ namespace SampleFreq.Tests
 			using (Ui ui = Ui.Loaded(file))
 			{
 				ui.Answer = f => Ui.Click(f, "OK") || Ui.Click(f, "No");
+				ui.Call("mnuDualOn_Click", null, null);
 				ui.Call("doBegin");
+				Assert.True(ui.Get<PictureBox>("pbox2").Visible);
 				Click(ui, "btnY1");
 				Click(ui, "btnN2");
 				ui.Form.Focus();

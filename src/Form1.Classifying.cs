@@ -123,7 +123,7 @@ namespace SampleFreq
 		public void OnKeypress( object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 
-			if ( ( int ) STATE == 0 ) return;
+			if ( STATE == state.IDLE ) return;
 			if ( txtComment.Focused ) return;
 
 			char m;
@@ -274,7 +274,7 @@ namespace SampleFreq
 			txtError.Visible=false;
 			btnSaveResults.Visible=false;
 
-			if ( ( int ) STATE == 0 || STATE == state.NO_IMAGE ) return;
+			if ( STATE == state.IDLE || STATE == state.NO_IMAGE ) return;
 	
 
 			//if gsd do not do
@@ -500,7 +500,7 @@ namespace SampleFreq
 		private void btnBack_Click(object sender, System.EventArgs e)
 		{
 
-			if ( ( int ) STATE == 0 ) return;
+			if ( STATE == state.IDLE ) return;
 
 			if (!BEGIN) return;
 
@@ -535,7 +535,7 @@ namespace SampleFreq
 		private void BigZoom(int X, int Y, bool origpbox, double scale)
 		{
 
-			if ( ( int ) STATE == 0 ) return;
+			if ( STATE == state.IDLE ) return;
 
 		    clear();   
 
@@ -980,7 +980,7 @@ namespace SampleFreq
 				return;
 			}
 
-			if ( ( int ) STATE == 0 || STATE == state.NO_IMAGE ) 
+			if ( STATE == state.IDLE || STATE == state.NO_IMAGE ) 
 			{
 				MessageBox.Show("No database is open.","ERROR");
 				return;
@@ -1013,7 +1013,7 @@ namespace SampleFreq
 
 			spAcr=" ";
 
-			if ( ( int ) STATE == 0 )
+			if ( STATE == state.IDLE )
 			{
 				MessageBox.Show("You must first select an Excel SampleFreq Database.");
 				return;
@@ -1593,7 +1593,7 @@ namespace SampleFreq
 		private void btnRestart_Click(object sender, System.EventArgs e)
 		{
 
-			if ( ( int ) STATE == 0 ) return;
+			if ( STATE == state.IDLE ) return;
 
 			int value;
 			try

@@ -1,7 +1,7 @@
 namespace SampleFreq
 {
 	/// <summary>
-	/// What the main window holds. IDLE is 0, as (int)STATE == 0 tests; NO_DB names the same
+	/// What the main window holds. IDLE is 0, the state STATE starts in; NO_DB names the same
 	/// nothing-loaded state.
 	/// </summary>
 	public enum state

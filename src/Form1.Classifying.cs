@@ -386,7 +386,7 @@ namespace SampleFreq
 					{
 						// Once overwriting is accepted, later frames of this image are overwritten
 						// without asking again.
-						AUTOFINSH=true;
+						AUTOFINISH=true;
 					}
 				}
 
@@ -473,18 +473,16 @@ namespace SampleFreq
 			Size s;
 
 			s=pbox.Size;
-			// The names are swapped: H holds the box width and feeds x, W holds the height and
-			// feeds y.
-			H=s.Width;
-			W=s.Height;
+			W=s.Width;
+			H=s.Height;
 
 			y=0; x=0;
 			// Fills the N-1 inner grid lines at even spacing, e.g. a 500 px box with N=5 gives
 			// 100, 200, 300, 400.
 			for (int I=1; I<N; I++)
 			{
-				y=W/N*I;
-				x=H/N*I;
+				y=H/N*I;
+				x=W/N*I;
 				yPoint[I-1]=y;
 				xPoint[I-1]=x;
 			}
@@ -934,7 +932,7 @@ namespace SampleFreq
 				if ( ! rbTrain.Checked )
 				{
 
-					if ( ! AUTOFINSH )
+					if ( ! AUTOFINISH )
 					{
 						if ( MessageBox.Show("This Frame already " 
 							+ "contains data, did you mean to overwite it?",
@@ -945,7 +943,7 @@ namespace SampleFreq
 						}
 						else 
 						{
-							AUTOFINSH=true;
+							AUTOFINISH=true;
 						}
 					}
 
@@ -994,7 +992,7 @@ namespace SampleFreq
 		{
 
 
-			string FullExceleOut, goodByeM, strBuild, groupName, spAcr, tmpstr;
+			string summaryFile, msPerCell, strBuild, groupName, gsdText, tmpstr;
 			System.IO.StreamWriter fw;
 			int cells=0;
 			int i;
@@ -1011,7 +1009,7 @@ namespace SampleFreq
 
 			Errorcount=0;
 
-			spAcr=" ";
+			gsdText=" ";
 
 			if ( STATE == state.IDLE )
 			{
@@ -1022,11 +1020,11 @@ namespace SampleFreq
 
 			t1 = Environment.TickCount;
 
-			FullExceleOut = ExcelName.Substring(0,ExcelName.Length-4)+ "_Summary.csv";
+			summaryFile = ExcelName.Substring(0,ExcelName.Length-4)+ "_Summary.csv";
 
 			try
 			{
-				fw = new System.IO.StreamWriter(FullExceleOut);
+				fw = new System.IO.StreamWriter(summaryFile);
 			}
 			catch (Exception e1)
 			{
@@ -1103,14 +1101,14 @@ namespace SampleFreq
 					// the comment. A comment holding a comma is cut to its final piece.
 					groupName=strBuild.Substring(0,strBuild.IndexOf(","));
 					strBuild=strBuild.Substring(strBuild.IndexOf(",")+1);
-					spAcr=strBuild.Substring(0,strBuild.IndexOf(","));
+					gsdText=strBuild.Substring(0,strBuild.IndexOf(","));
 					strBuild=strBuild.Substring(strBuild.LastIndexOf(",")+1);
 					tmpstr=strBuild;
 
 					B[i,0]=groupName;
 					B[i,1]=tmpstr;
 					B[i,2]=i.ToString();
-					B[i,3]=spAcr;
+					B[i,3]=gsdText;
 
 
 					//***********
@@ -1344,9 +1342,9 @@ namespace SampleFreq
 
 			// Average time per cell in msec; if no cells were processed the division is by zero
 			// and gives an infinite or NaN text.
-			goodByeM=((double)(x*1000/cells)).ToString("0.00");
+			msPerCell=((double)(x*1000/cells)).ToString("0.00");
 
-			strBuild+="This is "+goodByeM+" msec per cell.\n\n";
+			strBuild+="This is "+msPerCell+" msec per cell.\n\n";
 
 			if ( Errorcount > 0 ) 
 			{
@@ -1464,7 +1462,7 @@ namespace SampleFreq
 		{
 
 			string q, st, com;
-			string colon="UK";
+			string gsdText="UK";
 
 
 
@@ -1513,7 +1511,7 @@ namespace SampleFreq
 			try
 			{
 				// GSD may be a text or a numeric column.
-				colon = dtr.GetString(dtr.GetOrdinal("GSD"));
+				gsdText = dtr.GetString(dtr.GetOrdinal("GSD"));
 			}
 			catch(Exception e)
 			{
@@ -1521,7 +1519,7 @@ namespace SampleFreq
 				try
 				{
 					double gsd=dtr.GetDouble(dtr.GetOrdinal("GSD"));
-					colon=gsd.ToString();
+					gsdText=gsd.ToString();
 				}
 				catch(Exception e2)
 				{
@@ -1534,7 +1532,7 @@ namespace SampleFreq
 
 			dtr.Close();
 
-			return st + ", " + colon +" ,"+com;
+			return st + ", " + gsdText +" ,"+com;
 
 
 		}

@@ -11,33 +11,33 @@ namespace SampleFreq
 		{
 			this.components = new System.ComponentModel.Container();
 			this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
-			this.menuItem1 = new System.Windows.Forms.MenuItem();
+			this.mnuDatabase = new System.Windows.Forms.MenuItem();
 			this.mnuLoadDB = new System.Windows.Forms.MenuItem();
 			this.mnuCreateDB = new System.Windows.Forms.MenuItem();
 			this.menuItem4 = new System.Windows.Forms.MenuItem();
-			this.menuItem5 = new System.Windows.Forms.MenuItem();
+			this.mnuGoToKey = new System.Windows.Forms.MenuItem();
 			this.mnuStatistics = new System.Windows.Forms.MenuItem();
 			this.menuItem6 = new System.Windows.Forms.MenuItem();
-			this.menuItem28 = new System.Windows.Forms.MenuItem();
-			this.menuItem19 = new System.Windows.Forms.MenuItem();
+			this.mnuRefImage = new System.Windows.Forms.MenuItem();
+			this.mnuLabels = new System.Windows.Forms.MenuItem();
 			this.mnuCreateLabels = new System.Windows.Forms.MenuItem();
 			this.mnuLoadLabels = new System.Windows.Forms.MenuItem();
 			this.menuItem22 = new System.Windows.Forms.MenuItem();
 			this.mnuLoadDefault = new System.Windows.Forms.MenuItem();
-			this.menuItem20 = new System.Windows.Forms.MenuItem();
+			this.mnuFrames = new System.Windows.Forms.MenuItem();
 			this.mnuDefineFrames = new System.Windows.Forms.MenuItem();
 			this.menuItem17 = new System.Windows.Forms.MenuItem();
 			this.mnuFrameZoomOn = new System.Windows.Forms.MenuItem();
 			this.mnuFrameZoomOff = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
-			this.menuItem14 = new System.Windows.Forms.MenuItem();
+			this.mnuView = new System.Windows.Forms.MenuItem();
+			this.mnuPreload = new System.Windows.Forms.MenuItem();
 			this.PreloadON = new System.Windows.Forms.MenuItem();
 			this.preLoadOFF = new System.Windows.Forms.MenuItem();
-			this.mnuSanpZoom = new System.Windows.Forms.MenuItem();
+			this.mnuSnapZoom = new System.Windows.Forms.MenuItem();
 			this.mnuSNAP_ON = new System.Windows.Forms.MenuItem();
 			this.mnuSNAP_OFF = new System.Windows.Forms.MenuItem();
 			this.menuItem18 = new System.Windows.Forms.MenuItem();
-			this.menuItem12 = new System.Windows.Forms.MenuItem();
+			this.mnuDualView = new System.Windows.Forms.MenuItem();
 			this.mnuDualOn = new System.Windows.Forms.MenuItem();
 			this.mnuDualOff = new System.Windows.Forms.MenuItem();
 			this.muZoomAdder = new System.Windows.Forms.MenuItem();
@@ -52,18 +52,18 @@ namespace SampleFreq
 			this.mnun8 = new System.Windows.Forms.MenuItem();
 			this.menuItem9 = new System.Windows.Forms.MenuItem();
 			this.mnuTracker = new System.Windows.Forms.MenuItem();
-			this.menuItem15 = new System.Windows.Forms.MenuItem();
+			this.mnuColours = new System.Windows.Forms.MenuItem();
 			this.mnuRed = new System.Windows.Forms.MenuItem();
 			this.mnuBlue = new System.Windows.Forms.MenuItem();
 			this.mnuBrightGreen = new System.Windows.Forms.MenuItem();
 			this.mnuTeal = new System.Windows.Forms.MenuItem();
-			this.menuItem11 = new System.Windows.Forms.MenuItem();
-			this.menuItem2 = new System.Windows.Forms.MenuItem();
-			this.menuItem7 = new System.Windows.Forms.MenuItem();
+			this.mnuHelpMenu = new System.Windows.Forms.MenuItem();
+			this.mnuHelp = new System.Windows.Forms.MenuItem();
+			this.mnuPdfReader = new System.Windows.Forms.MenuItem();
 			this.menuItem13 = new System.Windows.Forms.MenuItem();
 			this.muCkUpdate = new System.Windows.Forms.MenuItem();
 			this.menuItem16 = new System.Windows.Forms.MenuItem();
-			this.menuItem3 = new System.Windows.Forms.MenuItem();
+			this.mnuAbout = new System.Windows.Forms.MenuItem();
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
 			this.toolTip1 = new System.Windows.Forms.ToolTip(this.components);
 			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
@@ -174,25 +174,25 @@ namespace SampleFreq
 			// mainMenu1
 			// 
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-			this.menuItem1,
-			this.menuItem19,
-			this.menuItem20,
-			this.menuItem8,
-			this.menuItem15,
-			this.menuItem11});
+			this.mnuDatabase,
+			this.mnuLabels,
+			this.mnuFrames,
+			this.mnuView,
+			this.mnuColours,
+			this.mnuHelpMenu});
 			// 
-			// menuItem1
+			// mnuDatabase
 			// 
-			this.menuItem1.Index = 0;
-			this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuDatabase.Index = 0;
+			this.mnuDatabase.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuLoadDB,
 			this.mnuCreateDB,
 			this.menuItem4,
-			this.menuItem5,
+			this.mnuGoToKey,
 			this.mnuStatistics,
 			this.menuItem6,
-			this.menuItem28});
-			this.menuItem1.Text = "&Database";
+			this.mnuRefImage});
+			this.mnuDatabase.Text = "&Database";
 			// 
 			// mnuLoadDB
 			// 
@@ -211,11 +211,11 @@ namespace SampleFreq
 			this.menuItem4.Index = 2;
 			this.menuItem4.Text = "-";
 			// 
-			// menuItem5
+			// mnuGoToKey
 			// 
-			this.menuItem5.Index = 3;
-			this.menuItem5.Text = "Go to &Key...";
-			this.menuItem5.Click += new System.EventHandler(this.menuItem5_Click);
+			this.mnuGoToKey.Index = 3;
+			this.mnuGoToKey.Text = "Go to &Key...";
+			this.mnuGoToKey.Click += new System.EventHandler(this.mnuGoToKey_Click);
 			// 
 			// mnuStatistics
 			// 
@@ -228,21 +228,21 @@ namespace SampleFreq
 			this.menuItem6.Index = 5;
 			this.menuItem6.Text = "-";
 			// 
-			// menuItem28
+			// mnuRefImage
 			// 
-			this.menuItem28.Index = 6;
-			this.menuItem28.Text = "&Reference Image (GSD)...";
-			this.menuItem28.Click += new System.EventHandler(this.menuItem28_Click);
+			this.mnuRefImage.Index = 6;
+			this.mnuRefImage.Text = "&Reference Image (GSD)...";
+			this.mnuRefImage.Click += new System.EventHandler(this.mnuRefImage_Click);
 			// 
-			// menuItem19
+			// mnuLabels
 			// 
-			this.menuItem19.Index = 1;
-			this.menuItem19.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuLabels.Index = 1;
+			this.mnuLabels.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuCreateLabels,
 			this.mnuLoadLabels,
 			this.menuItem22,
 			this.mnuLoadDefault});
-			this.menuItem19.Text = "&Labels";
+			this.mnuLabels.Text = "&Labels";
 			// 
 			// mnuCreateLabels
 			// 
@@ -267,15 +267,15 @@ namespace SampleFreq
 			this.mnuLoadDefault.Text = "Load &Default Labels";
 			this.mnuLoadDefault.Click += new System.EventHandler(this.mnuLoadDefault_Click);
 			// 
-			// menuItem20
+			// mnuFrames
 			// 
-			this.menuItem20.Index = 2;
-			this.menuItem20.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuFrames.Index = 2;
+			this.mnuFrames.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuDefineFrames,
 			this.menuItem17,
 			this.mnuFrameZoomOn,
 			this.mnuFrameZoomOff});
-			this.menuItem20.Text = "&Frames";
+			this.mnuFrames.Text = "&Frames";
 			// 
 			// mnuDefineFrames
 			// 
@@ -303,26 +303,26 @@ namespace SampleFreq
 			this.mnuFrameZoomOff.Text = "Frame Zoom &Off";
 			this.mnuFrameZoomOff.Click += new System.EventHandler(this.mnuFrameZoomOff_Click);
 			// 
-			// menuItem8
+			// mnuView
 			// 
-			this.menuItem8.Index = 3;
-			this.menuItem8.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-			this.menuItem14,
-			this.mnuSanpZoom,
+			this.mnuView.Index = 3;
+			this.mnuView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuPreload,
+			this.mnuSnapZoom,
 			this.menuItem18,
-			this.menuItem12,
+			this.mnuDualView,
 			this.muZoomAdder,
 			this.menuItem9,
 			this.mnuTracker});
-			this.menuItem8.Text = "&View";
+			this.mnuView.Text = "&View";
 			// 
-			// menuItem14
+			// mnuPreload
 			// 
-			this.menuItem14.Index = 0;
-			this.menuItem14.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuPreload.Index = 0;
+			this.mnuPreload.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.PreloadON,
 			this.preLoadOFF});
-			this.menuItem14.Text = "&Preload";
+			this.mnuPreload.Text = "&Preload";
 			// 
 			// PreloadON
 			// 
@@ -339,13 +339,13 @@ namespace SampleFreq
 			this.preLoadOFF.Text = "Off";
 			this.preLoadOFF.Click += new System.EventHandler(this.preLoadOFF_Click);
 			// 
-			// mnuSanpZoom
+			// mnuSnapZoom
 			// 
-			this.mnuSanpZoom.Index = 1;
-			this.mnuSanpZoom.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuSnapZoom.Index = 1;
+			this.mnuSnapZoom.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuSNAP_ON,
 			this.mnuSNAP_OFF});
-			this.mnuSanpZoom.Text = "&Snap Zoom";
+			this.mnuSnapZoom.Text = "&Snap Zoom";
 			// 
 			// mnuSNAP_ON
 			// 
@@ -367,13 +367,13 @@ namespace SampleFreq
 			this.menuItem18.Index = 2;
 			this.menuItem18.Text = "-";
 			// 
-			// menuItem12
+			// mnuDualView
 			// 
-			this.menuItem12.Index = 3;
-			this.menuItem12.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuDualView.Index = 3;
+			this.mnuDualView.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuDualOn,
 			this.mnuDualOff});
-			this.menuItem12.Text = "&Dual View";
+			this.mnuDualView.Text = "&Dual View";
 			// 
 			// mnuDualOn
 			// 
@@ -481,15 +481,15 @@ namespace SampleFreq
 			this.mnuTracker.Text = "&Tracker";
 			this.mnuTracker.Click += new System.EventHandler(this.mnuTracker_Click);
 			// 
-			// menuItem15
+			// mnuColours
 			// 
-			this.menuItem15.Index = 4;
-			this.menuItem15.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuColours.Index = 4;
+			this.mnuColours.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 			this.mnuRed,
 			this.mnuBlue,
 			this.mnuBrightGreen,
 			this.mnuTeal});
-			this.menuItem15.Text = "&Colours";
+			this.mnuColours.Text = "&Colours";
 			// 
 			// mnuRed
 			// 
@@ -520,29 +520,29 @@ namespace SampleFreq
 			this.mnuTeal.Text = "&Teal";
 			this.mnuTeal.Click += new System.EventHandler(this.mnuColor_Click);
 			// 
-			// menuItem11
+			// mnuHelpMenu
 			// 
-			this.menuItem11.Index = 5;
-			this.menuItem11.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-			this.menuItem2,
-			this.menuItem7,
+			this.mnuHelpMenu.Index = 5;
+			this.mnuHelpMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.mnuHelp,
+			this.mnuPdfReader,
 			this.menuItem13,
 			this.muCkUpdate,
 			this.menuItem16,
-			this.menuItem3});
-			this.menuItem11.Text = "&Help";
+			this.mnuAbout});
+			this.mnuHelpMenu.Text = "&Help";
 			// 
-			// menuItem2
+			// mnuHelp
 			// 
-			this.menuItem2.Index = 0;
-			this.menuItem2.Text = "&Help";
-			this.menuItem2.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuHelp.Index = 0;
+			this.mnuHelp.Text = "&Help";
+			this.mnuHelp.Click += new System.EventHandler(this.mnuHelp_Click);
 			// 
-			// menuItem7
+			// mnuPdfReader
 			// 
-			this.menuItem7.Index = 1;
-			this.menuItem7.Text = "Get a PDF &Reader";
-			this.menuItem7.Click += new System.EventHandler(this.menuItem7_Click);
+			this.mnuPdfReader.Index = 1;
+			this.mnuPdfReader.Text = "Get a PDF &Reader";
+			this.mnuPdfReader.Click += new System.EventHandler(this.mnuPdfReader_Click);
 			// 
 			// menuItem13
 			// 
@@ -560,11 +560,11 @@ namespace SampleFreq
 			this.menuItem16.Index = 4;
 			this.menuItem16.Text = "-";
 			// 
-			// menuItem3
+			// mnuAbout
 			// 
-			this.menuItem3.Index = 5;
-			this.menuItem3.Text = "&About";
-			this.menuItem3.Click += new System.EventHandler(this.menuItem3_Click);
+			this.mnuAbout.Index = 5;
+			this.mnuAbout.Text = "&About";
+			this.mnuAbout.Click += new System.EventHandler(this.mnuAbout_Click);
 			// 
 			// menuStrip1
 			// 
@@ -738,7 +738,7 @@ namespace SampleFreq
 			this.btnMoreContrast.Size = new System.Drawing.Size(90, 26);
 			this.btnMoreContrast.Text = "More Contrast";
 			this.btnMoreContrast.TabIndex = 15;
-			this.btnMoreContrast.Click += new System.EventHandler(this.moreContrast_Click_1);
+			this.btnMoreContrast.Click += new System.EventHandler(this.btnMoreContrast_Click);
 			// 
 			// btnLessContrast
 			// 

@@ -298,7 +298,7 @@ namespace SampleFreq
 		#endregion Training
 
 		#region GSD from a reference image
-		private void menuItem28_Click(object sender, System.EventArgs e)
+		private void mnuRefImage_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog dialog = new OpenFileDialog();
 			dialog.Filter = "Images (*.bmp,*.tif,*.jpg,*.gif,*.png)|*.bmp;*.tif;*.tiff;*.jpg;*.jpeg;*.gif;*.png";
@@ -314,19 +314,19 @@ namespace SampleFreq
 		{
 			try
 			{
-				bob = new Bitmap(file);
+				loadedImage = new Bitmap(file);
 			}
 			catch (Exception e)
 			{
 				MessageBox.Show("Wrong image type or missing image.\nAllowed image types are bitmap, TIF, JPEG, GIF or PNG\n" + e.Message);
 				return;
 			}
-			SetSize(bob.Width, bob.Height);
-			scale = (double)W / bob.Width;
-			BIG_CUR_IMAGE = new Bitmap(bob);
-			destmap = new Bitmap((int)(bob.Width * scale), (int)(bob.Height * scale));
+			SetSize(loadedImage.Width, loadedImage.Height);
+			scale = (double)W / loadedImage.Width;
+			BIG_CUR_IMAGE = new Bitmap(loadedImage);
+			destmap = new Bitmap((int)(loadedImage.Width * scale), (int)(loadedImage.Height * scale));
 			Graphics g = Graphics.FromImage(destmap);
-			g.DrawImage(bob, 0, 0, destmap.Width, destmap.Height);
+			g.DrawImage(loadedImage, 0, 0, destmap.Width, destmap.Height);
 			g.Dispose();
 			CUR_IMAGE = destmap;
 			CUR_SCALE = scale;

@@ -229,7 +229,7 @@ namespace SampleFreq
 				}
 			}
 
-			AUTOFINSH = false;
+			AUTOFINISH = false;
 			RotationInProgress=false;
 			pbox.Visible=false;
 			pbox2.Visible=false;
@@ -449,7 +449,7 @@ namespace SampleFreq
 		#endregion Load Ahead
 
 		#region menu item actions
-		private void menuItem3_Click(object sender, System.EventArgs e)
+		private void mnuAbout_Click(object sender, System.EventArgs e)
 		{
 			string str, version, date;
 			version=CurrentVersion;
@@ -574,7 +574,7 @@ namespace SampleFreq
 			return true;
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private void mnuGoToKey_Click(object sender, System.EventArgs e)
 		{
 			if(STATE==state.IDLE || STATE==state.REF_IMAGE_LOADED)
 			{
@@ -832,7 +832,7 @@ namespace SampleFreq
 
 				try
 				{
-					bob = new Bitmap(ImageName);
+					loadedImage = new Bitmap(ImageName);
 				}
 				catch(System.Exception e)
 				{
@@ -850,7 +850,7 @@ namespace SampleFreq
 					STATE=state.NO_IMAGE;
 					return false;
 				}
-				Size size=bob.Size;
+				Size size=loadedImage.Size;
 				X=size.Width;
 				Y=size.Height;
 
@@ -882,17 +882,17 @@ namespace SampleFreq
 				{
 				   if(ideg==1)
 				   {
-					   bob.RotateFlip(RotateFlipType.Rotate90FlipNone);
+					   loadedImage.RotateFlip(RotateFlipType.Rotate90FlipNone);
 				   }
 				   else if (ideg==2)
 				   {
-					   bob.RotateFlip(RotateFlipType.Rotate180FlipNone);
+					   loadedImage.RotateFlip(RotateFlipType.Rotate180FlipNone);
 				   }
 				   else if (ideg==3)
 				   {
-					   bob.RotateFlip(RotateFlipType.Rotate270FlipNone);
+					   loadedImage.RotateFlip(RotateFlipType.Rotate270FlipNone);
 				   }
-				   size=bob.Size;
+				   size=loadedImage.Size;
 				   X=size.Width;
 				   Y=size.Height;
 				}
@@ -902,12 +902,12 @@ namespace SampleFreq
 					// The full-resolution copy is kept for zooming. The screen copy is scaled so
 					// its width equals W.
 					scale=(double)W / size.Width;
-					BIG_CUR_IMAGE=new Bitmap(bob);
-					int width=(int)(bob.Width*scale);
-					int height=(int)(bob.Height*scale);
+					BIG_CUR_IMAGE=new Bitmap(loadedImage);
+					int width=(int)(loadedImage.Width*scale);
+					int height=(int)(loadedImage.Height*scale);
 					destmap=new Bitmap(width, height);
 					g=Graphics.FromImage(destmap);
-					g.DrawImage(bob, 0, 0, width, height);
+					g.DrawImage(loadedImage, 0, 0, width, height);
 					g.Dispose();
 					CUR_IMAGE=destmap;
 					GC.Collect();
@@ -918,12 +918,12 @@ namespace SampleFreq
 					NEXT_H=Y;
 					int pic_width=GetSize(X, Y);
 					nextscale=(double)pic_width/X;
-					NEXT_BIG_CUR_IMAGE=new Bitmap(bob);
-					int width=(int)(bob.Width*nextscale);
-					int height=(int)(bob.Height*nextscale);
+					NEXT_BIG_CUR_IMAGE=new Bitmap(loadedImage);
+					int width=(int)(loadedImage.Width*nextscale);
+					int height=(int)(loadedImage.Height*nextscale);
 					destmap2=new Bitmap(width, height);
 					g=Graphics.FromImage(destmap2);
-					g.DrawImage(bob, 0, 0, width, height);
+					g.DrawImage(loadedImage, 0, 0, width, height);
 					g.Dispose();
 					NEXT_IMAGE=destmap2;
 					GC.Collect();
@@ -934,7 +934,7 @@ namespace SampleFreq
 		#endregion menu item actions
 
 		#region Get Research Sample System Help
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuHelp_Click(object sender, System.EventArgs e)
 		{
 			string help_file=System.IO.Path.Combine(init_Path, "SampleFreqHelp.pdf");
 			/* Start the PDF help file*/
@@ -944,7 +944,7 @@ namespace SampleFreq
 		#endregion Get Research Sample System Help
 
 		#region Get PDF reader software
-		private void menuItem7_Click(object sender, System.EventArgs e)
+		private void mnuPdfReader_Click(object sender, System.EventArgs e)
 		{
 			string str= "http://www.adobe.com/";
 			try

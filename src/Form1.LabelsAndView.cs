@@ -381,13 +381,13 @@ namespace SampleFreq
   private void mnuCreateDB_Click(object sender, System.EventArgs e)
   {
 
-     Form Form1 = new frmMkDB();
+     Form frm = new frmMkDB();
      // Reference-image mode is cleared before the dialog so the new database starts from IDLE.
      if (STATE == state.REF_IMAGE_LOADED){
         pbox.Image = null;
         STATE = state.IDLE;
      }
-     Form1.ShowDialog();
+     frm.ShowDialog();
      // A non-empty LOADTHISFILE after the dialog is taken as the new database file.
      if (LOADTHISFILE != ""){
           ExcelName = LOADTHISFILE;
@@ -848,7 +848,7 @@ namespace SampleFreq
     RotationInProgress = false;
   }
 
-  private void moreContrast_Click_1(System.Object sender, 
+  private void btnMoreContrast_Click(System.Object sender, 
                                     System.EventArgs e)
   {
     if (STATE == state.NO_DB ||

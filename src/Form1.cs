@@ -43,12 +43,12 @@ namespace SampleFreq
 		private System.Windows.Forms.Label lblImage;
 		private System.Windows.Forms.Label KEYlbl;
 		private System.Windows.Forms.MainMenu mainMenu1;
-		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem menuItem2;
-		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem mnuDatabase;
+		private System.Windows.Forms.MenuItem mnuHelp;
+		private System.Windows.Forms.MenuItem mnuAbout;
 		private System.Windows.Forms.MenuItem menuItem4;
-		private System.Windows.Forms.MenuItem menuItem5;
-		private System.Windows.Forms.MenuItem menuItem7;
+		private System.Windows.Forms.MenuItem mnuGoToKey;
+		private System.Windows.Forms.MenuItem mnuPdfReader;
 		public System.Windows.Forms.TextBox txtComment;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
 
@@ -79,7 +79,7 @@ namespace SampleFreq
 
 		public System.Threading.Thread next;
 		public int NoProc=1;
-		private System.Windows.Forms.MenuItem menuItem14;
+		private System.Windows.Forms.MenuItem mnuPreload;
 		private System.Windows.Forms.MenuItem PreloadON;
 		private System.Windows.Forms.MenuItem preLoadOFF;
 		public bool PreLoad;
@@ -97,7 +97,7 @@ namespace SampleFreq
 		private System.Windows.Forms.Label lblPrg;
 		private System.Windows.Forms.Button btnRestart;
 		private System.Windows.Forms.TextBox txtPT;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem mnuView;
 		private System.Windows.Forms.MenuItem mnuLoadDefault;
 		
 		// Added buttons for Lighten, Darken and Restore
@@ -114,7 +114,7 @@ namespace SampleFreq
 		private System.Windows.Forms.Button Darken;
 		private System.Windows.Forms.Button Restore;
 
-		private System.Windows.Forms.MenuItem mnuSanpZoom;
+		private System.Windows.Forms.MenuItem mnuSnapZoom;
 		private System.Windows.Forms.MenuItem mnuSNAP_ON;
 		private System.Windows.Forms.MenuItem mnuSNAP_OFF;
 		private System.Windows.Forms.Button btnRotate;
@@ -128,7 +128,7 @@ namespace SampleFreq
 		private System.Windows.Forms.MenuItem mnu4;
 		private System.Windows.Forms.MenuItem mnu6;
 		private System.Windows.Forms.MenuItem mnu8;
-		private System.Windows.Forms.MenuItem menuItem12;
+		private System.Windows.Forms.MenuItem mnuDualView;
 		private System.Windows.Forms.MenuItem mnuDualOn;
 		private System.Windows.Forms.MenuItem mnuDualOff;
 		private System.Windows.Forms.MenuItem mnun8;
@@ -140,10 +140,10 @@ namespace SampleFreq
 		private System.Windows.Forms.GroupBox groupBox1;
 		private System.Windows.Forms.RadioButton rbTrain;
 		private System.Windows.Forms.RadioButton rbClassify;
-		private System.Windows.Forms.MenuItem menuItem11;
+		private System.Windows.Forms.MenuItem mnuHelpMenu;
 		private System.Windows.Forms.MenuItem menuItem13;
 		private System.Windows.Forms.Button btnSaveResults;
-		private System.Windows.Forms.MenuItem menuItem15;
+		private System.Windows.Forms.MenuItem mnuColours;
 		private System.Windows.Forms.MenuItem mnuBlue;
 		private System.Windows.Forms.MenuItem mnuRed;
 		private System.Windows.Forms.MenuItem mnuBrightGreen;
@@ -226,7 +226,7 @@ namespace SampleFreq
 
 		public static Graphics PIX;
 		public static Bitmap destmap,destmap2;
-		public static Bitmap bob;
+		public static Bitmap loadedImage;
 		private System.Windows.Forms.Button btnY1;
 		private System.Windows.Forms.Button btnN1;
 		private System.Windows.Forms.Button btnN2;
@@ -277,8 +277,8 @@ namespace SampleFreq
 		private System.Windows.Forms.RadioButton rb40;
 		private System.Windows.Forms.RadioButton rb30;
 		private System.Windows.Forms.RadioButton rb20;
-		private System.Windows.Forms.MenuItem menuItem19;
-		private System.Windows.Forms.MenuItem menuItem20;
+		private System.Windows.Forms.MenuItem mnuLabels;
+		private System.Windows.Forms.MenuItem mnuFrames;
 		private System.Windows.Forms.MenuItem mnuLoadDB;
 		private System.Windows.Forms.MenuItem mnuCreateDB;
 		private System.Windows.Forms.MenuItem mnuDefineFrames;
@@ -286,7 +286,7 @@ namespace SampleFreq
 		private System.Windows.Forms.MenuItem mnuCreateLabels;
 		private System.Windows.Forms.MenuItem mnuLoadLabels;
 		private System.Windows.Forms.MenuItem mnuStatistics;
-		private System.Windows.Forms.MenuItem menuItem28;
+		private System.Windows.Forms.MenuItem mnuRefImage;
 		private System.Windows.Forms.MenuItem menuItem6;
 		public static state STATE;
 		public static load_state lstate;
@@ -314,7 +314,7 @@ namespace SampleFreq
 		public ArrayList ErrorList;
 		public errors errorType;
 		private bool RotationInProgress=false;
-		private bool AUTOFINSH=false;
+		private bool AUTOFINISH=false;
 		private bool FrameZoom;
 		
 		public Form1()

@@ -122,20 +122,20 @@ namespace SampleFreq.Tests
 						f.Controls.Find("txtKey", false)[0].Text = key;
 					return Ui.Click(f, "OK");
 				};
-				ui.Call("menuItem5_Click", null, null);
+				ui.Call("mnuGoToKey_Click", null, null);
 				Assert.Equal(3, Form1.KEY);
 				Assert.EndsWith("img3.png", ui.Get<Label>("lblImage").Text);
 				key = "9";
-				ui.Call("menuItem5_Click", null, null);
+				ui.Call("mnuGoToKey_Click", null, null);
 				Assert.Contains(ui.Said, s => s.Contains("This KEY was not found!"));
 				key = "x";
 				ui.Said.Clear();
-				ui.Call("menuItem5_Click", null, null);
+				ui.Call("mnuGoToKey_Click", null, null);
 				Assert.True(Form1.KEY < 0);
 				Assert.Single(ui.Said);
 				File.Delete(Path.Combine(Path.GetDirectoryName(file), "img2.png"));
 				key = "2";
-				ui.Call("menuItem5_Click", null, null);
+				ui.Call("mnuGoToKey_Click", null, null);
 				Assert.Equal(state.NO_IMAGE, Form1.STATE);
 				Assert.Null(ui.Get<PictureBox>("pbox").Image);
 			}

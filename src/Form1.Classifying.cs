@@ -55,9 +55,7 @@ namespace SampleFreq
 			{
 				try
 				{
-					string temp;
-					temp = dtr.GetString(dtr.GetOrdinal("ROTATE"));
-					a = int.Parse(temp);
+					a = int.Parse(dtr.GetString(dtr.GetOrdinal("ROTATE")));
 
 				}
 				catch(Exception)
@@ -74,8 +72,6 @@ namespace SampleFreq
 		{
 			int rheight, rwidth;
 			double afs, xfs;
-			int temp = Screen.PrimaryScreen.WorkingArea.Width;
-			temp = temp - 100;
 			rheight = Hmax;
 			rwidth = Wmax;
 			Xmax = rwidth;
@@ -84,13 +80,13 @@ namespace SampleFreq
 			
 			// Fit the image into Wmax by Hmax; when height is the tighter limit the width is taken
 			// from the height ratio, e.g. 4000x3000 into 800x400 gives afs 7.5 and width 533.
-			xfs = (double)pwidth / (double) Wmax;
-			afs = (double)pheight / (double) Hmax;
+			xfs = (double)pwidth / Wmax;
+			afs = (double)pheight / Hmax;
 					   
 			// keep aspect ratio 
 			if (afs > xfs )
 			{
-				rwidth = (int)((double)pwidth / afs );
+				rwidth = (int)(pwidth / afs );
 				if (rwidth > Wmax )
 				{
 					rwidth=Wmax;   
@@ -129,20 +125,20 @@ namespace SampleFreq
 			char m;
 
 
-			string q2 = e.KeyCode.ToString();
+			string keyName = e.KeyCode.ToString();
 			// Numpad operator and NumLock keys are ignored here; casting their KeyCode to char
 			// would give letters such as 'k' or 'm'.
-			if (q2.IndexOf("NumLock")>=0) return;
-			if (q2.IndexOf("Dec")>=0) return;
-			if (q2.IndexOf("Add")>=0) return;
-			if (q2.IndexOf("Sub")>=0) return;
-			if (q2.IndexOf("Mult")>=0) return;
-			if (q2.IndexOf("Div")>=0) return;
+			if (keyName.IndexOf("NumLock")>=0) return;
+			if (keyName.IndexOf("Dec")>=0) return;
+			if (keyName.IndexOf("Add")>=0) return;
+			if (keyName.IndexOf("Sub")>=0) return;
+			if (keyName.IndexOf("Mult")>=0) return;
+			if (keyName.IndexOf("Div")>=0) return;
 
 
 			// For letter keys the KeyCode value matches the upper-case ASCII code, so lowering it
 			// gives the key letter unless Shift is held.
-			m=(char)(int) e.KeyCode;
+			m=(char) e.KeyCode;
 
 			if ( ! e.Shift )
 				m = Char.ToLower(m);
@@ -554,7 +550,6 @@ namespace SampleFreq
 			double q;
 
 			int Zi=(int)Zm;
-			Zm=Zm*scale;
 
 			if ( origpbox )
 				pbox.Image = BIG_CUR_IMAGE;
@@ -573,7 +568,7 @@ namespace SampleFreq
 
 			//zoom value
 
-			q = (double) W/(double)Zi;
+			q = (double) W/Zi;
  
 			// x2 is the width of the source window in image pixels, e.g. W=2000 at zoom 4 gives
 			// 500; x1 centres that window on X and is then clamped to the image.
@@ -583,10 +578,10 @@ namespace SampleFreq
 
 			// Shift the window left before the zero clamp so that, when the window is wider than
 			// the image, it still starts at 0.
-			if ( (int)(x1+x2) > (int) W)
-				x1=(int) W- x2;
+			if ( x1+x2 > W)
+				x1=W- x2;
 
-			if ((int)x1 < 0 )
+			if (x1 < 0 )
 				x1=0;
 
 			// XZ and YZ hold the window edges in scaled coordinates, rounded to nearest.
@@ -602,26 +597,22 @@ namespace SampleFreq
 			if ( y1 < 0 )
 				y1=0;
 
-			if ( (int)(y1+y2) > (int)H )
-				y1 = (int) H- y2;
+			if ( y1+y2 > H )
+				y1 = H- y2;
 
 			YZ1 = (int)(y1*scale+0.5);
 			YZ2 = (int)((y2+y1)*scale+0.50);
 
 
-			Bitmap bOrig = BIG_CUR_IMAGE;
-
-			int wo = x2;
-			int ho = y2;
 			Rectangle rectOrig=new Rectangle (x1,y1,x2,y2);
 
-			Bitmap bBorders = new Bitmap( rectOrig.Width , rectOrig.Height , bOrig.PixelFormat );
+			Bitmap bBorders = new Bitmap( rectOrig.Width , rectOrig.Height , BIG_CUR_IMAGE.PixelFormat );
 			
 			Graphics orignGPH=System.Drawing.Graphics.FromImage(bBorders);
 
-			Rectangle rectDestBorders=new Rectangle(0,0,wo,ho);
+			Rectangle rectDestBorders=new Rectangle(0,0,x2,y2);
 
-			orignGPH.DrawImage(bOrig,rectDestBorders,rectOrig.X,rectOrig.Y,
+			orignGPH.DrawImage(BIG_CUR_IMAGE,rectDestBorders,rectOrig.X,rectOrig.Y,
 				rectOrig.Width,
 				rectOrig.Height,
 				GraphicsUnit.Pixel);
@@ -641,20 +632,18 @@ namespace SampleFreq
 			
 			//zoom the bitmap
 
-			int xmult = pbox.Width/ (int) bBorders.Width;
-		    int ymult = pbox.Height/(int)bBorders.Height;
+			int xmult = pbox.Width/ bBorders.Width;
 
 			if ( xmult > 0 )
 			{
 
-				int xn = ((int)pbox.Width - (int)bBorders.Width*xmult)/2;
-				// Uses xmult for both axes so the pixels stay square; ymult is not used for the
-				// copy.
-				int yo = ((int)pbox.Height - (int)bBorders.Height*xmult)/2;
+				int xn = (pbox.Width - bBorders.Width*xmult)/2;
+				// Uses xmult for both axes so the pixels stay square.
+				int yo = (pbox.Height - bBorders.Height*xmult)/2;
 
 				//coordinates of center
-				XC = (int)x2*xmult/2 + xn ;
-				YC = (int)y2*xmult/2 + yo ;
+				XC = x2*xmult/2 + xn ;
+				YC = y2*xmult/2 + yo ;
 
 				FastBitmap f = new FastBitmap(bBorders);
 				FastBitmap f2 = new FastBitmap(b);
@@ -667,23 +656,23 @@ namespace SampleFreq
 				// The crop is split into four quarters, each enlarged by its own thread into the
 				// shared locked target; the quarters don't overlap, so the threads write disjoint
 				// pixels.
-				Core c1 = new Core(0,(int)bBorders.Width/2,0,(int)bBorders.Height/2,
+				Core c1 = new Core(0,bBorders.Width/2,0,bBorders.Height/2,
 					xn,yo,xmult,f,f2);
 
 				Thread t1 = new Thread(new ThreadStart(c1.run));
 
-				Core c2 = new Core((int)bBorders.Width/2,(int)bBorders.Width,0,(int)bBorders.Height/2,
+				Core c2 = new Core(bBorders.Width/2,bBorders.Width,0,bBorders.Height/2,
 					xn,yo,xmult,f,f2);
 
 				Thread t2 = new Thread(new ThreadStart(c2.run));
 
-				Core c3 = new Core(0,(int)bBorders.Width/2,(int)(bBorders.Height/2),(int)bBorders.Height,
+				Core c3 = new Core(0,bBorders.Width/2,bBorders.Height/2,bBorders.Height,
 					xn,yo,xmult,f,f2);
 
 				Thread t3 = new Thread(new ThreadStart(c3.run));
 
-				Core c4 = new Core((int)bBorders.Width/2,(int)bBorders.Width,
-					(int)(bBorders.Height/2),(int)bBorders.Height,
+				Core c4 = new Core(bBorders.Width/2,bBorders.Width,
+					bBorders.Height/2,bBorders.Height,
 					xn,yo,xmult,f,f2);
 
 				Thread t4 = new Thread(new ThreadStart(c4.run));
@@ -806,7 +795,7 @@ namespace SampleFreq
 
 		    int CurImW=BIG_CUR_IMAGE.Width;
 			int CurImH=BIG_CUR_IMAGE.Height;
-			double ratioW=(double)CurImW/(double)CurImH;
+			double ratioW=(double)CurImW/CurImH;
 
 			// FRAMES[P] is the frame area in square metres and GSD is in mm per pixel; multiplying
 			// by 1,000,000 turns m^2 into mm^2, e.g. 1 m^2 on a square image at GSD 2 gives 1000/2
@@ -819,7 +808,7 @@ namespace SampleFreq
 			sliceW = (int)(curHpix*pcW)/CurImW;  // wh
 			sliceH = (int)(curWpix*pcH/CurImH);     // ht
 
-			double scale=(double) pcW / (double) sliceW;
+			double scale=(double) pcW / sliceW;
 
 			// Halved values are handed to zoom as the zoom centre.
 			sliceW/=2;
@@ -875,7 +864,7 @@ namespace SampleFreq
 
 			// Ratio of image width to box width, used to map grid points from box coordinates back
 			// to full-image pixels.
-			scale = double.Parse (""+BIG_CUR_IMAGE.Width) / double.Parse(""+pbox.Width) ; 
+			scale = (double)BIG_CUR_IMAGE.Width / pbox.Width; 
 
 			xx = (int)(xPoint[NX]*scale);
 			yy = (int)(yPoint[NY]*scale);
@@ -1216,8 +1205,8 @@ namespace SampleFreq
 
 					strBuild+=sp2i.ToString()+",";
 
-				    strBuild+=B[sp2i+0,0]+",";
-			     	strBuild+=B[sp2i+0,3]+",";
+				    strBuild+=B[sp2i,0]+",";
+			     	strBuild+=B[sp2i,3]+",";
 
 					for (i=0; i<NOFRAMES; i++)  //# of cells
 					{
@@ -1229,7 +1218,7 @@ namespace SampleFreq
 
 					}
 
-					strBuild+=B[sp2i+0,1];
+					strBuild+=B[sp2i,1];
 
 					fw.WriteLine(strBuild);
 
@@ -1342,7 +1331,7 @@ namespace SampleFreq
 
 			// Average time per cell in msec; if no cells were processed the division is by zero
 			// and gives an infinite or NaN text.
-			msPerCell=((double)(x*1000/cells)).ToString("0.00");
+			msPerCell=(x*1000/cells).ToString("0.00");
 
 			strBuild+="This is "+msPerCell+" msec per cell.\n\n";
 

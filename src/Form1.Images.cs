@@ -451,19 +451,17 @@ namespace SampleFreq
 		#region menu item actions
 		private void mnuAbout_Click(object sender, System.EventArgs e)
 		{
-			string str, version, date;
-			version=CurrentVersion;
-			date=VersionDate;
-			str = "SampleFreq "+version+"\nReleased:  "+date+"\nDeveloped by: Jordan Ellis\n"; 
+			string str;
+			str = "SampleFreq "+CurrentVersion+"\nReleased:  "+VersionDate+"\nDeveloped by: Jordan Ellis\n"; 
 			str += "In cooperation with the Northgate Grassland Studies Group \n";
 			str += "and the Westvale Land Office, Brookfield\n\n";
-			str += "SampleFreq "+version+" is available free of charge at http://rangetools.example\n\n";
+			str += "SampleFreq "+CurrentVersion+" is available free of charge at http://rangetools.example\n\n";
 			str += "The software has been tested and found in specific projects to function properly;";
 			str += "however,\n no warranty is implied regarding its proper function across all data sets.\n";
 			str += " It is provided AS IS, with no implied liability for usage. Please report suspected bugs to\n";
 			str += "support@rangetools.example.";
 			str += "\n\n.NET FrameWork Version: "+Environment.Version;
-			MessageBox.Show(str, "About SampleFreq "+version+"  "+date);
+			MessageBox.Show(str, "About SampleFreq "+CurrentVersion+"  "+VersionDate);
 		}
 
 		/// <summary>
@@ -1069,7 +1067,6 @@ namespace SampleFreq
 			clear();
 			int w, h;
 			double doub;
-			double zzz=Z;
 			double old_scale=scale;
 			int xx1, yy1, w1, h1;
 			int cx=ZX;
@@ -1078,9 +1075,6 @@ namespace SampleFreq
 
 			int z=(int)Z;
 			ZOOM=(int)Z;
-			// Z is multiplied by scale but not read again below. The crop uses the integer z and
-			// zzz.
-			Z*=scale;
 
 			is_zoomed=true;
 
@@ -1091,19 +1085,18 @@ namespace SampleFreq
 				int time1=Environment.TickCount;
 				BigZoom(cx, cy, true, scale);
 				txtOut.Text=(Environment.TickCount-time1) + " ms";
-				zoom2(X, Y, zzz, old_scale, cx, cy);
+				zoom2(X, Y, Z, old_scale, cx, cy);
 				return;
 			}
 
 			pbox.Image=BIG_CUR_IMAGE;
 			Size size=pbox.Image.Size;
 
-			Size sizex=pbox.Size;
 			w=size.Width;
 			h=size.Height;
 			SetSize(w, h);
 
-			doub=(double)w/(double)z;
+			doub=(double)w/z;
 
 			w1=(int)(doub+0.5);
 
@@ -1137,34 +1130,26 @@ namespace SampleFreq
 			YZ1=(int)(yy1*scale+0.5);
 			YZ2=(int)((yy1+h1)*scale+0.5);
 
-			Bitmap bb=BIG_CUR_IMAGE;
-			int ee1=w1;
-			int ee2=h1;
 			Rectangle r = new Rectangle(xx1, yy1, w1, h1);
 			Rectangle r2;
-			Bitmap crop=new Bitmap(r.Width, r.Height, bb.PixelFormat);
+			Bitmap crop=new Bitmap(r.Width, r.Height, BIG_CUR_IMAGE.PixelFormat);
 			Graphics g = Graphics.FromImage(crop);
-			r2 = new Rectangle(0, 0, ee1, ee2);
-			g.DrawImage(bb, r2, r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
+			r2 = new Rectangle(0, 0, w1, h1);
+			g.DrawImage(BIG_CUR_IMAGE, r2, r.X, r.Y, r.Width, r.Height, GraphicsUnit.Pixel);
 			g.Dispose();
 			pbox.Image = crop;
 
-			w=size.Width;
-			h=size.Height;
 			// scale is now screen pixels per cropped source pixel, so later measurements are
 			// divided by the zoomed scale.
-			scale=(double)W / (double)crop.Width;
+			scale=(double)W / crop.Width;
 			k=pscale / scale;
-			Bitmap clipped=crop;
-			int w4=pbox.Width;
-			int h4=pbox.Height;
-			Bitmap dest = new Bitmap(w4, h4);
+			Bitmap dest = new Bitmap(pbox.Width, pbox.Height);
 			Graphics g2=Graphics.FromImage(dest);
-			g2.DrawImage(clipped, 0, 0, dest.Width, dest.Height);
+			g2.DrawImage(crop, 0, 0, dest.Width, dest.Height);
 			g2.Dispose();
 			pbox.Image=dest;
 
-			zoom2(X, Y, zzz, old_scale, cx, cy);
+			zoom2(X, Y, Z, old_scale, cx, cy);
 			GC.Collect();
 			
 			// Zooming keeps the measurement and reference states. Any other state becomes

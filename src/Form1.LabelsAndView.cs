@@ -444,7 +444,6 @@ namespace SampleFreq
   public void OnMouseWheel(Object sender, 
     System.Windows.Forms.MouseEventArgs e)
   {
-    int del;
     double Z;
 
     int Z3 = 0;
@@ -454,8 +453,6 @@ namespace SampleFreq
     // A value typed into txtZoom takes precedence: if it differs from ZOOM the wheel jumps to it
     // rather than stepping. For example, with ZOOM 3 and text "3" a wheel-down gives 2, while with
     // text "7" it gives 7. Negative text is taken as positive.
-    del = e.Delta;
-    string s = e.ToString();
     if (e.Delta < 0)
     {
       try { 
@@ -985,7 +982,6 @@ namespace SampleFreq
      Z = Z + ZDIFF;
      if (Z < 1) Z = 1;
      int Z2 = (int) Z;
-     Z = Z * scale;
 
      // Block mode above 4x hands drawing to BigZoom and repeats the ZOOM command to the companion.
      if (chkBlock.Checked && Z2 > 4){
@@ -996,7 +992,6 @@ namespace SampleFreq
      }
 
      Size Size = BIG_CUR_IMAGE.Size;
-     Size CUR_IMAGE_SIZE = pbox2.Size;
 
      Width = Size.Width;
      Height = Size.Height;
@@ -1024,29 +1019,18 @@ namespace SampleFreq
      if ((adjX + Height) > BIG_CUR_IMAGE.Height) adjX = BIG_CUR_IMAGE.Height - Height;
      cropY = adjX;
 
-     Bitmap bitmap = 
-         BIG_CUR_IMAGE;
-     int nHeight = Height;
-     int nWidth = cropWidth;
-
      Rectangle r1 = new Rectangle(
          cropX, cropY, cropWidth, Height);
-     Bitmap small3 = new Bitmap(r1.Width, r1.Height, bitmap.PixelFormat);
+     Bitmap small3 = new Bitmap(r1.Width, r1.Height, BIG_CUR_IMAGE.PixelFormat);
      Graphics g1 = Graphics.FromImage(small3);
-     Rectangle r2 = new Rectangle(0, 0, nWidth, nHeight);
+     Rectangle r2 = new Rectangle(0, 0, cropWidth, Height);
 
-     g1.DrawImage(bitmap, r2, r1.X, r1.Y, r1.Width, r1.Height, GraphicsUnit.Pixel);
+     g1.DrawImage(BIG_CUR_IMAGE, r2, r1.X, r1.Y, r1.Width, r1.Height, GraphicsUnit.Pixel);
      g1.Dispose();
 
-     Width = Size.Width;
-     Height = Size.Height;
-     bitmap = small3;
-     nWidth = pbox2.Width;
-     nHeight = pbox2.Height;
-
-     Bitmap Bigger2 = new Bitmap(nWidth, nHeight);
+     Bitmap Bigger2 = new Bitmap(pbox2.Width, pbox2.Height);
      Graphics grfx2 = Graphics.FromImage(Bigger2);
-     grfx2.DrawImage(bitmap, 0, 0, (int)(Bigger2.Width), (int)(Bigger2.Height));
+     grfx2.DrawImage(small3, 0, 0, Bigger2.Width, Bigger2.Height);
      grfx2.Dispose();
      small3.Dispose();
      pbox2.Image = Bigger2;

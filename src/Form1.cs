@@ -100,7 +100,6 @@ namespace SampleFreq
 		private System.Windows.Forms.MenuItem mnuView;
 		private System.Windows.Forms.MenuItem mnuLoadDefault;
 		
-		// Added buttons for Lighten, Darken and Restore
 		private System.Windows.Forms.Label[] patch = new System.Windows.Forms.Label[10];
 		/// <summary>
 		/// patch, patchYes, patchNo and patchP run in parallel: index i of each (0 to 9) belongs to
